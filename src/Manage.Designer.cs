@@ -1179,7 +1179,7 @@ namespace Pos_Move_Butsaalt
 			this.colGoodCode.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
 			this.colGoodCode.AppearanceHeader.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
 			this.colGoodCode.Caption = "Код";
-			this.colGoodCode.FieldName = "good_code";
+			this.colGoodCode.FieldName = "acc_code";
 			this.colGoodCode.Name = "colQty";
 			this.colGoodCode.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
 			this.colGoodCode.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
@@ -1194,7 +1194,7 @@ namespace Pos_Move_Butsaalt
 			this.colGoodName.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
 			this.colGoodName.AppearanceHeader.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
 			this.colGoodName.Caption = "Бүтээгдэхүүн";
-			this.colGoodName.FieldName = "good_name";
+			this.colGoodName.FieldName = "acc_name";
 			this.colGoodName.Name = "colPrice";
 			this.colGoodName.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
 			this.colGoodName.Visible = true;
@@ -1242,7 +1242,7 @@ namespace Pos_Move_Butsaalt
 			this.colCost.Caption = "Өртөг /CA/";
 			this.colCost.DisplayFormat.FormatString = "n2";
 			this.colCost.DisplayFormat.FormatType = DevExpress.Utils.FormatType.Custom;
-			this.colCost.FieldName = "Cost";
+			this.colCost.FieldName = "Amount";
 			this.colCost.Name = "gridColumn9";
 			this.colCost.OptionsColumn.AllowMerge = DevExpress.Utils.DefaultBoolean.False;
 			this.colCost.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {

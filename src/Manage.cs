@@ -388,7 +388,7 @@ namespace Pos_Move_Butsaalt
                 txtUser.EditValue = r["User"];
                 txtCashier.EditValue = r["Cashier"];
 
-                calcCashOut.EditValue = r["CashOut"];
+                calcCashOut.EditValue = r["CashAmount"];
                 calcCredit.EditValue = r["Credit"];
 
                 if (PluginInterface.FormPlugin.DefaultSettings.is_OF_DB == true)
@@ -720,10 +720,20 @@ namespace Pos_Move_Butsaalt
 
         private void btnCopyPartner_Click(object sender, EventArgs e)
         {
+            // The partner of the loaded receipt becomes the document's partner.
+            PluginInterface.FormPlugin.DBRes.AddParam(new SqlParameter("@th_id", SqlDbType.NVarChar, 50)).Value = billNumber;
+            if (PluginInterface.FormPlugin.DefaultSettings.is_OF_DB)
+                PluginInterface.FormPlugin.DBRes.Fill(dataSet, "select partner_id from th_IncomeM_Portal_u_RenvoVik where bill_num=@th_id", "Table");
+            else
+                PluginInterface.FormPlugin.DBRes.Fill(dataSet, "select partner_id from Slibrary where bill_num=@th_id", "Table");
+            if (dataSet.Tables["Table"].Rows.Count > 0 && !NULL.Contains(dataSet.Tables["Table"].Rows[0]["partner_id"]))
+                luePartner.EditValue = dataSet.Tables["Table"].Rows[0]["partner_id"];
         }
 
         private void btnCopyCredit_Click(object sender, EventArgs e)
         {
+            // The remaining balance moves into the credit; the credit handler then zeroes the balance.
+            calcCredit.Value = calcCredit.Value + calcBalance.Value;
         }
 
         #endregion
@@ -1038,7 +1048,7 @@ namespace Pos_Move_Butsaalt
 
                 FChooseAccount expenseAccount = new FChooseAccount();
                 expenseAccount.Conn = Conn;
-                expenseAccount.kind_codes = "('21','22','23','24','25','26','27','28','29')";
+                expenseAccount.kind_codes = "'21','22','23','24','25','26','27','28','29'";
                 expenseAccount.Text = "Данс сонгоно уу (Зардал)";
                 expenseChosen = expenseAccount.ShowDialog() == DialogResult.OK;
                 butsaalt_account_id = expenseAccount.choosed_account_id;
@@ -1057,7 +1067,7 @@ namespace Pos_Move_Butsaalt
 
                 FChooseAccount transferAccount = new FChooseAccount();
                 transferAccount.Conn = Conn;
-                transferAccount.kind_codes = "('10','11')";
+                transferAccount.kind_codes = "'10','11'";
                 transferAccount.Text = "Данс сонгоно уу (Шилжих данс)";
                 transferChosen = transferAccount.ShowDialog() == DialogResult.OK;
                 s_account_id = transferAccount.choosed_account_id;

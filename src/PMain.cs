@@ -6,6 +6,23 @@ namespace Pos_Move_Butsaalt
 {
     public partial class PMain : PluginInterface.FormPlugin
     {
+        System.Data.DataSet dataSet = new System.Data.DataSet();
+        // Table names in dataSet: the document list, the focused document's lines and the
+        // unordered tonnage.
+        string ib = "th_Move_Butsaalt";
+        string ic = "th_Move_Butsaalt_lines";
+        string id = "unorderedTonn";
+        // ie: focused row handle saved before a reload; ig: set once LoadMainData has filled the
+        // list; ih: full_id of the document to focus after the next reload.
+        int ie = -1;
+        bool ig = false;
+        string ih = string.Empty;
+
+        public PMain()
+        {
+            InitializeComponent();
+        }
+
         void FillButtonStatus()
         {
             // With no focused row only create stays available, and only if the user may edit.
