@@ -399,7 +399,7 @@ namespace Pos_Move_Butsaalt
             this.colNum.FieldName = "Butsaalt1Num";
             this.colNum.Name = "colNum";
             this.colNum.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Count, "Butsaalt1Num", "{0:n2}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Count, "Butsaalt1Num", "{0}")});
             this.colNum.Visible = true;
             this.colNum.VisibleIndex = 0;
             this.colNum.Width = 70;
@@ -545,8 +545,8 @@ namespace Pos_Move_Butsaalt
             // 
             // colLineCode
             // 
-            this.colLineCode.Caption = "Код";
-            this.colLineCode.FieldName = "good_code";
+            this.colLineCode.Caption = "ДДТД";
+            this.colLineCode.FieldName = "pos_bill_num";
             this.colLineCode.Name = "colLineCode";
             this.colLineCode.Visible = true;
             this.colLineCode.VisibleIndex = 0;
@@ -554,8 +554,8 @@ namespace Pos_Move_Butsaalt
             // 
             // colLineName
             // 
-            this.colLineName.Caption = "Нэр";
-            this.colLineName.FieldName = "good_name";
+            this.colLineName.Caption = "Бараа";
+            this.colLineName.FieldName = "Notes";
             this.colLineName.Name = "colLineName";
             this.colLineName.Visible = true;
             this.colLineName.VisibleIndex = 1;
@@ -564,10 +564,10 @@ namespace Pos_Move_Butsaalt
             // colLineCnt
             // 
             this.colLineCnt.Caption = "Тоо";
-            this.colLineCnt.FieldName = "Cnt";
+            this.colLineCnt.FieldName = "Dinero";
             this.colLineCnt.Name = "colLineCnt";
             this.colLineCnt.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Cnt", "{0:n2}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Dinero", "{0:n2}")});
             this.colLineCnt.Visible = true;
             this.colLineCnt.VisibleIndex = 2;
             this.colLineCnt.Width = 60;
@@ -575,10 +575,10 @@ namespace Pos_Move_Butsaalt
             // colLineAmount
             // 
             this.colLineAmount.Caption = "Дүн";
-            this.colLineAmount.FieldName = "Amount";
+            this.colLineAmount.FieldName = "TotalSum";
             this.colLineAmount.Name = "colLineAmount";
             this.colLineAmount.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Amount", "{0:n2}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "TotalSum", "{0:n2}")});
             this.colLineAmount.Visible = true;
             this.colLineAmount.VisibleIndex = 3;
             this.colLineAmount.Width = 90;
@@ -673,8 +673,8 @@ namespace Pos_Move_Butsaalt
             // 
             // colUnorderedCode
             // 
-            this.colUnorderedCode.Caption = "Код";
-            this.colUnorderedCode.FieldName = "good_code";
+            this.colUnorderedCode.Caption = "Дугаар";
+            this.colUnorderedCode.FieldName = "Butsaalt1Num";
             this.colUnorderedCode.Name = "colUnorderedCode";
             this.colUnorderedCode.Visible = true;
             this.colUnorderedCode.VisibleIndex = 0;
@@ -682,8 +682,8 @@ namespace Pos_Move_Butsaalt
             // 
             // colUnorderedName
             // 
-            this.colUnorderedName.Caption = "Нэр";
-            this.colUnorderedName.FieldName = "good_name";
+            this.colUnorderedName.Caption = "Агуулах";
+            this.colUnorderedName.FieldName = "cWhareHouse_name";
             this.colUnorderedName.Name = "colUnorderedName";
             this.colUnorderedName.Visible = true;
             this.colUnorderedName.VisibleIndex = 1;
@@ -691,11 +691,11 @@ namespace Pos_Move_Butsaalt
             // 
             // colUnorderedCnt
             // 
-            this.colUnorderedCnt.Caption = "Тоо";
-            this.colUnorderedCnt.FieldName = "Cnt";
+            this.colUnorderedCnt.Caption = "Тонн";
+            this.colUnorderedCnt.FieldName = "Client_tonnage";
             this.colUnorderedCnt.Name = "colUnorderedCnt";
             this.colUnorderedCnt.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Cnt", "{0:n2}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Client_tonnage", "{0:n2}")});
             this.colUnorderedCnt.Visible = true;
             this.colUnorderedCnt.VisibleIndex = 2;
             this.colUnorderedCnt.Width = 60;
@@ -703,10 +703,10 @@ namespace Pos_Move_Butsaalt
             // colUnorderedAmount
             // 
             this.colUnorderedAmount.Caption = "Дүн";
-            this.colUnorderedAmount.FieldName = "Amount";
+            this.colUnorderedAmount.FieldName = "TotalSum";
             this.colUnorderedAmount.Name = "colUnorderedAmount";
             this.colUnorderedAmount.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
-            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "Amount", "{0:n2}")});
+            new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "TotalSum", "{0:n2}")});
             this.colUnorderedAmount.Visible = true;
             this.colUnorderedAmount.VisibleIndex = 3;
             this.colUnorderedAmount.Width = 90;

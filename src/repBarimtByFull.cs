@@ -53,7 +53,7 @@ namespace Pos_Move_Butsaalt
                 while (printedLines < lines.Rows.Count && y + h < e.MarginBounds.Bottom)
                 {
                     DataRow line = lines.Rows[printedLines++];
-                    e.Graphics.DrawString(printedLines + ". " + line["good_name"] + "    " + line["Cnt"] + " x    " + line["TotalSum"], font, Brushes.Black, x, y);
+                    e.Graphics.DrawString(printedLines + ". " + line["Notes"] + "    " + line["Dinero"] + " x    " + line["TotalSum"], font, Brushes.Black, x, y);
                     y += h;
                 }
                 e.HasMorePages = printedLines < lines.Rows.Count;
