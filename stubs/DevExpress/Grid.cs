@@ -1,11 +1,6 @@
-// Stand-in for DevExpress XtraGrid (GridControl, GridView, BandedGridView, columns, bands, summaries),
-// written from this code's calls. GridControl is a UserControl hosting a read-only DataGridView whose
-// columns are the view's shown columns (in order, a band's columns only while the band is visible)
-// and whose rows are the view's rows. Row handles are indexes into the view's rows: the rows of the
-// DataSource (DataTable or DataView, in the DataView's order) that pass the auto-filter row.
-// The auto-filter row is a strip of TextBoxes above the grid, one per shown column, named
-// "filter_" + FieldName; typing keeps the rows whose display text of that column contains the text
-// (case-insensitive). Summaries are computed over the view's rows and shown in a footer line.
+// Stand-in for DevExpress XtraGrid, written from this code's calls: the view is shown in a read-only
+// DataGridView; row handles index the DataTable rows that pass the auto-filter row (TextBoxes
+// "filter_" + FieldName); Sum/Count summaries are shown in a footer line.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,7 +12,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.BandedGrid;
@@ -40,27 +34,21 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            Grid = new InnerGrid(this) { Dock = DockStyle.Fill, TabIndex = 0 };
+            Grid = new InnerGrid(this) { Dock = DockStyle.Fill };
             FilterPanel = new Panel { Dock = DockStyle.Top, Height = 22, Visible = false };
-            Footer = new Label { Dock = DockStyle.Bottom, Height = 20, AutoSize = false, Visible = false, TextAlign = ContentAlignment.MiddleLeft, BorderStyle = BorderStyle.FixedSingle };
+            Footer = new Label { Dock = DockStyle.Bottom, Height = 20, Visible = false };
             Controls.Add(Grid);
             Controls.Add(FilterPanel);
             Controls.Add(Footer);
-            ViewCollection = new ViewRepositoryCollection(this);
-            Grid.MouseDoubleClick += (s, e) => OnMouseDoubleClick(ToClient(e));
-            Grid.MouseDown += (s, e) => OnMouseDown(ToClient(e));
-            Grid.MouseUp += (s, e) => OnMouseUp(ToClient(e));
-            Grid.DoubleClick += (s, e) => OnDoubleClick(e);
-            Grid.Click += (s, e) => OnClick(e);
-            Size = new Size(400, 200);
+            Grid.MouseDoubleClick += (s, e) => OnMouseDoubleClick(new MouseEventArgs(e.Button, e.Clicks, e.X + Grid.Left, e.Y + Grid.Top, e.Delta));
         }
 
-        MouseEventArgs ToClient(MouseEventArgs e) => new MouseEventArgs(e.Button, e.Clicks, e.X + Grid.Left, e.Y + Grid.Top, e.Delta);
+        internal ColumnView View => mainView as ColumnView;
 
         public object DataSource
         {
             get => dataSource;
-            set { dataSource = value; (mainView as ColumnView)?.OnDataSourceChanged(); }
+            set { dataSource = value; View?.OnDataSourceChanged(); }
         }
 
         public BaseView MainView
@@ -72,19 +60,18 @@ namespace DevExpress.XtraGrid
                 mainView = value;
                 if (value == null) return;
                 value.Attach(this);
-                if (!ViewCollection.Contains(value)) ViewCollection.Add(value);
-                (value as ColumnView)?.OnDataSourceChanged();
+                View?.OnDataSourceChanged();
             }
         }
 
-        public ViewRepositoryCollection ViewCollection { get; }
+        public ItemCollection<BaseView> ViewCollection { get; } = new ItemCollection<BaseView>();
         public object MenuManager { get; set; }
 
         public void BeginInit() => initCount++;
         public void EndInit()
         {
             if (initCount > 0) initCount--;
-            if (initCount == 0) (mainView as ColumnView)?.Sync();
+            if (initCount == 0) View?.Sync();
         }
         internal bool Initializing => initCount > 0;
 
@@ -103,16 +90,15 @@ namespace DevExpress.XtraGrid
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            (mainView as ColumnView)?.Sync();
+            View?.Sync();
         }
 
-        // Data changes arrive from the DataView's ListChanged (possibly off the UI thread); the grid is
-        // brought up to date once, later, on the UI thread.
+        // Data changes (ListChanged) are shown once, later, on the UI thread.
         internal void ScheduleSync()
         {
             if (syncScheduled || !IsHandleCreated || IsDisposed) return;
             syncScheduled = true;
-            try { BeginInvoke((Action)(() => { syncScheduled = false; (mainView as ColumnView)?.Sync(); })); }
+            try { BeginInvoke((Action)(() => { syncScheduled = false; View?.Sync(); })); }
             catch (Exception) { syncScheduled = false; }
         }
     }
@@ -124,46 +110,30 @@ namespace DevExpress.XtraGrid
         {
             this.owner = owner;
             ReadOnly = true;
-            AutoGenerateColumns = false;
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
-            AllowUserToResizeRows = false;
             RowHeadersVisible = false;
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             MultiSelect = false;
-            BackgroundColor = SystemColors.Window;
         }
 
-        BaseView View => owner.MainView;
-
-        // Mono's DataGridView moves its current cell to the first row when its handle is created or its
-        // binding context changes; those moves are not the person's, so the view's focus is put back.
+        // Mono moves the current cell to row 0 on handle creation and binding context changes.
         internal bool Resetting;
 
-        protected override void OnHandleCreated(EventArgs e)
+        protected override void OnHandleCreated(EventArgs e) => Reset(() => base.OnHandleCreated(e));
+        protected override void OnBindingContextChanged(EventArgs e) => Reset(() => base.OnBindingContextChanged(e));
+
+        void Reset(Action baseCall)
         {
             Resetting = true;
-            try { base.OnHandleCreated(e); } finally { Resetting = false; }
-            Restore();
-        }
-
-        protected override void OnBindingContextChanged(EventArgs e)
-        {
-            Resetting = true;
-            try { base.OnBindingContextChanged(e); } finally { Resetting = false; }
-            Restore();
-        }
-
-        void Restore()
-        {
-            var v = View as ColumnView;
-            v?.Sync();
-            v?.MoveGridFocus();
+            try { baseCall(); } finally { Resetting = false; }
+            owner.View?.Sync();
+            owner.View?.MoveGridFocus();
         }
 
         protected override void OnKeyDown(KeyEventArgs e)
         {
-            View?.RaiseKeyDown(e);
+            owner.MainView?.RaiseKeyDown(e);
             if (e.KeyCode == Keys.Enter) e.Handled = true;
             if (!e.Handled) base.OnKeyDown(e);
         }
@@ -172,33 +142,19 @@ namespace DevExpress.XtraGrid
         {
             if ((keyData & Keys.KeyCode) == Keys.Enter)
             {
-                View?.RaiseKeyDown(new KeyEventArgs(keyData));
+                owner.MainView?.RaiseKeyDown(new KeyEventArgs(keyData));
                 return true;
             }
             return base.ProcessDialogKey(keyData);
         }
     }
 
-    public class ViewRepositoryCollection : Collection<BaseView>
-    {
-        readonly GridControl owner;
-        internal ViewRepositoryCollection(GridControl owner) { this.owner = owner; }
-        public void AddRange(BaseView[] views) { foreach (var v in views) if (!Contains(v)) Add(v); }
-        protected override void InsertItem(int index, BaseView item) { base.InsertItem(index, item); item.Attach(owner); }
-    }
-
     public class GridSummaryItem
     {
         internal GridColumn Column;
-        public GridSummaryItem() { }
-        public GridSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
-        {
-            SummaryType = summaryType; FieldName = fieldName ?? ""; DisplayFormat = displayFormat ?? "";
-        }
-        public SummaryItemType SummaryType { get; set; } = SummaryItemType.None;
-        public string FieldName { get; set; } = "";
-        public string DisplayFormat { get; set; } = "";
-        public object SummaryValue => Column?.View?.ComputeSummary(this);
+        internal SummaryItemType SummaryType;
+        internal string FieldName, DisplayFormat;
+        public object SummaryValue => Column?.view?.ComputeSummary(this);
 
         internal string Text
         {
@@ -206,8 +162,7 @@ namespace DevExpress.XtraGrid
             {
                 object v = SummaryValue;
                 if (v == null) return "";
-                string f = string.IsNullOrEmpty(DisplayFormat) ? "{0}" : DisplayFormat;
-                try { return string.Format(CultureInfo.CurrentCulture, f.Contains("{0") ? f : "{0:" + f + "}", v); }
+                try { return string.Format(CultureInfo.CurrentCulture, DisplayFormat.Length > 0 ? DisplayFormat : "{0}", v); }
                 catch (FormatException) { return v.ToString(); }
             }
         }
@@ -215,40 +170,33 @@ namespace DevExpress.XtraGrid
 
     public class GridColumnSummaryItem : GridSummaryItem
     {
-        public GridColumnSummaryItem() { }
         public GridColumnSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat)
-            : base(summaryType, fieldName, displayFormat) { }
+        {
+            SummaryType = summaryType; FieldName = fieldName; DisplayFormat = displayFormat;
+        }
         public GridColumnSummaryItem(SummaryItemType summaryType, string fieldName, string displayFormat, object tag)
-            : base(summaryType, fieldName, displayFormat) { }
+            : this(summaryType, fieldName, displayFormat) { }
     }
 }
 
 namespace DevExpress.XtraGrid.Columns
 {
-    public class OptionsColumn
-    {
-        public bool AllowEdit { get; set; } = true;
-        public DefaultBoolean AllowMerge { get; set; } = DefaultBoolean.Default;
-    }
-
     public class GridColumn : Component
     {
         internal ColumnView view;
         bool visible;
-        int pendingIndex = -1;
+        internal int pendingIndex = -1;
         string fieldName = "", caption = "";
-        int width = 75;
 
         public GridColumn() { Summary = new GridColumnSummaryItemCollection(this); }
 
         public string Name { get; set; } = "";
         public string FieldName { get => fieldName; set { fieldName = value ?? ""; view?.LayoutChanged(true); } }
         public string Caption { get => caption; set { caption = value ?? ""; view?.LayoutChanged(false); } }
-        public int Width { get => width; set { width = value; view?.LayoutChanged(false); } }
-        public ColumnView View => view;
+        public int Width { get; set; } = 75;
+        internal string Header => caption.Length > 0 ? caption : fieldName;
 
-        // Visible and VisibleIndex are one thing, as in the real grid: hiding sets VisibleIndex to -1,
-        // a VisibleIndex >= 0 shows the column at that place among the shown columns.
+        // Hiding sets VisibleIndex to -1; a VisibleIndex >= 0 shows the column at that place.
         public bool Visible
         {
             get => view != null ? view.visibleOrder.Contains(this) : visible;
@@ -268,29 +216,26 @@ namespace DevExpress.XtraGrid.Columns
                 else { pendingIndex = value; visible = value >= 0; }
             }
         }
-        internal int PendingIndex => pendingIndex;
 
-        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+        public Options OptionsColumn { get; } = new Options();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public GridColumnSummaryItemCollection Summary { get; }
         public GridColumnSummaryItem SummaryItem
         {
             get
             {
-                if (Summary.Count == 0) Summary.Add(new GridColumnSummaryItem());
+                if (Summary.Count == 0) Summary.Add(new GridColumnSummaryItem(SummaryItemType.None, "", ""));
                 return (GridColumnSummaryItem)Summary[0];
             }
         }
-        public RepositoryItem ColumnEdit { get; set; }
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
     }
 
-    public class GridColumnSummaryItemCollection : Collection<GridSummaryItem>
+    public class GridColumnSummaryItemCollection : ItemCollection<GridSummaryItem>
     {
         readonly GridColumn owner;
         internal GridColumnSummaryItemCollection(GridColumn owner) { this.owner = owner; }
-        public void AddRange(GridSummaryItem[] items) { foreach (var i in items) Add(i); }
         protected override void InsertItem(int index, GridSummaryItem item)
         {
             item.Column = owner;
@@ -303,7 +248,6 @@ namespace DevExpress.XtraGrid.Columns
         readonly ColumnView view;
         internal GridColumnCollection(ColumnView view) { this.view = view; }
 
-        // By FieldName first, then by Name.
         public GridColumn this[string fieldName] =>
             this.FirstOrDefault(c => c.FieldName == fieldName) ?? this.FirstOrDefault(c => c.Name == fieldName);
 
@@ -312,42 +256,16 @@ namespace DevExpress.XtraGrid.Columns
             foreach (var c in columns) Items.Add(c);
             view.ColumnsAdded(columns);
         }
-
-        protected override void InsertItem(int index, GridColumn item)
-        {
-            base.InsertItem(index, item);
-            view.ColumnsAdded(new[] { item });
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            var c = this[index];
-            base.RemoveItem(index);
-            view.ColumnRemoved(c);
-        }
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum GridAnimationType { Default, NeverAnimate, AnimateFocusedItem, AnimateAllContent }
+    public enum GridAnimationType { Default, AnimateAllContent }
 
     public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
 
-    public class FocusedRowChangedEventArgs : EventArgs
-    {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
-        {
-            PrevFocusedRowHandle = prevFocusedRowHandle; FocusedRowHandle = focusedRowHandle;
-        }
-        public int PrevFocusedRowHandle { get; }
-        public int FocusedRowHandle { get; }
-    }
-
-    public class ColumnViewOptionsBehavior
-    {
-        public bool Editable { get; set; } = true;
-    }
+    public class FocusedRowChangedEventArgs : EventArgs { }
 
     public class BaseView : Component, ISupportInitialize
     {
@@ -380,17 +298,16 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
     }
 
-    // Rows, focus, columns and summaries. GridView adds the DataGridView that shows them.
+    // Rows, focus, columns and summaries; GridView shows them.
     public class ColumnView : BaseView
     {
         internal readonly List<GridColumn> visibleOrder = new List<GridColumn>();
         internal readonly Dictionary<GridColumn, string> filters = new Dictionary<GridColumn, string>();
         DataView source;
-        bool ownsSource;
         readonly List<DataRow> rows = new List<DataRow>();
         bool rowsDirty = true;
-        protected bool layoutDirty = true;
-        protected bool gridRowsDirty = true;
+        internal bool layoutDirty = true;
+        internal bool gridRowsDirty = true;
         int focused = GridControl.InvalidRowHandle;
         DataRow focusedRow;
         int reportedHandle = GridControl.InvalidRowHandle;
@@ -400,10 +317,9 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnView() { Columns = new GridColumnCollection(this); }
 
         public GridColumnCollection Columns { get; }
-        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public Options OptionsBehavior { get; } = new Options();
         public event FocusedRowChangedEventHandler FocusedRowChanged;
 
-        // ---- columns
         internal void ColumnsAdded(IEnumerable<GridColumn> cols)
         {
             var pending = new List<GridColumn>();
@@ -413,19 +329,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 c.view = this;
                 if (show && !visibleOrder.Contains(c)) pending.Add(c);
             }
-            foreach (var c in pending.OrderBy(c => c.PendingIndex < 0 ? int.MaxValue : c.PendingIndex))
+            foreach (var c in pending.OrderBy(c => c.pendingIndex < 0 ? int.MaxValue : c.pendingIndex))
             {
-                if (c.PendingIndex >= 0) visibleOrder.Insert(Math.Min(c.PendingIndex, visibleOrder.Count), c);
+                if (c.pendingIndex >= 0) visibleOrder.Insert(Math.Min(c.pendingIndex, visibleOrder.Count), c);
                 else visibleOrder.Add(c);
             }
-            LayoutChanged(true);
-        }
-
-        internal void ColumnRemoved(GridColumn c)
-        {
-            visibleOrder.Remove(c);
-            filters.Remove(c);
-            c.view = null;
             LayoutChanged(true);
         }
 
@@ -436,7 +344,6 @@ namespace DevExpress.XtraGrid.Views.Base
             LayoutChanged(false);
         }
 
-        // Columns in the order they are shown (only those shown).
         internal virtual List<GridColumn> DisplayColumns() => new List<GridColumn>(visibleOrder);
         public IList<GridColumn> VisibleColumns => DisplayColumns().AsReadOnly();
 
@@ -447,25 +354,19 @@ namespace DevExpress.XtraGrid.Views.Base
             if (grid != null && !Initializing) Sync();
         }
 
-        // ---- data
         internal void OnDataSourceChanged()
         {
             if (source != null)
             {
                 source.ListChanged -= OnListChanged;
-                if (ownsSource) source.Dispose();
+                source.Dispose();
             }
-            object ds = grid?.DataSource;
-            if (ds is DataSet set) ds = set.Tables.Count > 0 ? set.Tables[0] : null;
-            source = ds as DataView;
-            ownsSource = false;
-            if (source == null && ds is DataTable t) { source = new DataView(t); ownsSource = true; }
+            source = grid?.DataSource is DataTable t ? new DataView(t) : null;
             if (source != null) source.ListChanged += OnListChanged;
             rowsDirty = true;
             layoutDirty = true;
             EnsureRows();
-            focused = rows.Count > 0 ? 0 : GridControl.InvalidRowHandle;
-            focusedRow = focused >= 0 ? rows[0] : null;
+            SetFocused(rows.Count > 0 ? 0 : GridControl.InvalidRowHandle);
             reportedRow = null;
             if (grid != null && !Initializing) Sync();
             else ReportFocus();
@@ -499,13 +400,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 }
                 catch (Exception) { rowsDirty = true; }
             }
-            // keep the same data row focused when it is still there, else clamp the handle
             int idx = focusedRow != null ? rows.IndexOf(focusedRow) : -1;
-            if (idx >= 0) focused = idx;
-            else if (rows.Count == 0) focused = GridControl.InvalidRowHandle;
-            else if (focused < 0) focused = 0;
-            else if (focused >= rows.Count) focused = rows.Count - 1;
-            focusedRow = focused >= 0 ? rows[focused] : null;
+            SetFocused(idx >= 0 ? idx : rows.Count == 0 ? GridControl.InvalidRowHandle : Math.Min(Math.Max(focused, 0), rows.Count - 1));
+        }
+
+        void SetFocused(int handle)
+        {
+            focused = handle;
+            focusedRow = handle >= 0 ? rows[handle] : null;
         }
 
         internal void Sync()
@@ -519,7 +421,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void SyncGrid() { layoutDirty = false; gridRowsDirty = false; }
         internal virtual void MoveGridFocus() { }
 
-        protected void ReportFocus()
+        void ReportFocus()
         {
             if (reportedOnce && reportedHandle == focused && reportedRow == focusedRow) return;
             int prev = reportedHandle;
@@ -527,34 +429,27 @@ namespace DevExpress.XtraGrid.Views.Base
             reportedHandle = focused;
             reportedRow = focusedRow;
             if (prev != focused || focusedRow != null)
-                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, focused));
+                FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs());
         }
 
-        internal int RowsCount { get { EnsureRows(); return rows.Count; } }
-        internal DataRow RowAt(int handle) { EnsureRows(); return handle >= 0 && handle < rows.Count ? rows[handle] : null; }
-
-        // Called when the person moves the grid's current row.
         internal void FocusFromGrid(int handle)
         {
             if (handle < 0 || handle >= rows.Count || handle == focused) return;
-            focused = handle;
-            focusedRow = rows[handle];
+            SetFocused(handle);
             ReportFocus();
         }
 
-        public int RowCount => RowsCount;
+        public int RowCount { get { EnsureRows(); return rows.Count; } }
 
-        // A negative handle is ignored while there are rows; a handle past the end focuses the last row.
+        // A negative handle is ignored while there are rows; one past the end focuses the last row.
         public int FocusedRowHandle
         {
             get { EnsureRows(); return focused; }
             set
             {
                 EnsureRows();
-                if (rows.Count == 0) focused = GridControl.InvalidRowHandle;
-                else if (value < 0) return;
-                else focused = Math.Min(value, rows.Count - 1);
-                focusedRow = focused >= 0 ? rows[focused] : null;
+                if (rows.Count > 0 && value < 0) return;
+                SetFocused(rows.Count == 0 ? GridControl.InvalidRowHandle : Math.Min(value, rows.Count - 1));
                 if (grid != null && !Initializing)
                 {
                     if (layoutDirty || gridRowsDirty) SyncGrid();
@@ -564,37 +459,28 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public DataRow GetDataRow(int rowHandle) => RowAt(rowHandle);
-        public DataRow GetFocusedDataRow() => RowAt(FocusedRowHandle);
-
-        public object GetRowCellValue(int rowHandle, string fieldName) => Value(RowAt(rowHandle), fieldName);
-        public object GetRowCellValue(int rowHandle, GridColumn column) => column == null ? null : GetRowCellValue(rowHandle, column.FieldName);
+        public DataRow GetDataRow(int rowHandle) { EnsureRows(); return rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null; }
+        public DataRow GetFocusedDataRow() => GetDataRow(FocusedRowHandle);
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
-            var r = RowAt(rowHandle);
+            var r = GetDataRow(rowHandle);
             return r == null || column == null ? "" : DisplayText(r, column);
         }
 
         public bool IsEditing => false;
         public void PostEditor() { }
 
-        internal void RefreshData()
+        internal void SetFilter(GridColumn c, string text)
         {
+            filters[c] = text ?? "";
             rowsDirty = true;
             gridRowsDirty = true;
             Sync();
         }
 
-        internal void SetFilter(GridColumn c, string text)
-        {
-            filters[c] = text ?? "";
-            RefreshData();
-        }
-
         internal static object Value(DataRow r, string fieldName)
         {
-            if (r == null || string.IsNullOrEmpty(fieldName)) return null;
             if (r.RowState == DataRowState.Deleted || r.RowState == DataRowState.Detached) return null;
             return r.Table.Columns.Contains(fieldName) ? r[fieldName] : null;
         }
@@ -613,27 +499,14 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (source == null) return null;
             EnsureRows();
-            string field = !string.IsNullOrEmpty(item.FieldName) && source.Table.Columns.Contains(item.FieldName)
-                ? item.FieldName : item.Column?.FieldName;
-            var vals = rows.Select(r => Value(r, field)).Where(v => v != null && !(v is DBNull)).ToList();
+            string field = source.Table.Columns.Contains(item.FieldName) ? item.FieldName : item.Column.FieldName;
             switch (item.SummaryType)
             {
                 case SummaryItemType.Count: return rows.Count;
-                case SummaryItemType.Sum: return vals.Sum(v => ToDecimal(v));
-                case SummaryItemType.Average: return vals.Count == 0 ? (object)null : vals.Average(v => ToDecimal(v));
-                case SummaryItemType.Min: return vals.Count == 0 ? null : vals.OrderBy(v => v, Comparer<object>.Create(Compare)).First();
-                case SummaryItemType.Max: return vals.Count == 0 ? null : vals.OrderBy(v => v, Comparer<object>.Create(Compare)).Last();
+                case SummaryItemType.Sum: return rows.Sum(r => ValueUtil.ToDecimal(Value(r, field)));
                 default: return null;
             }
         }
-
-        static decimal ToDecimal(object v)
-        {
-            try { return Convert.ToDecimal(v, CultureInfo.CurrentCulture); } catch { return 0m; }
-        }
-
-        static int Compare(object a, object b) =>
-            a is IComparable ca && a.GetType() == b.GetType() ? ca.CompareTo(b) : ToDecimal(a).CompareTo(ToDecimal(b));
     }
 }
 
@@ -642,20 +515,19 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridHitInfo
     {
         public bool InRow { get; internal set; }
-        public bool InRowCell { get; internal set; }
         public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
     }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public enum GridMultiSelectMode { RowSelect, CellSelect, CheckBoxRowSelect }
+    public enum GridMultiSelectMode { RowSelect, CellSelect }
 
     public delegate void RowCellStyleEventHandler(object sender, RowCellStyleEventArgs e);
 
     public class RowCellStyleEventArgs : EventArgs
     {
-        public RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance)
+        internal RowCellStyleEventArgs(int rowHandle, GridColumn column, AppearanceObject appearance)
         {
             RowHandle = rowHandle; Column = column; Appearance = appearance;
         }
@@ -667,12 +539,12 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsView
     {
         readonly GridView view;
-        bool showAutoFilterRow, showFooter, columnAutoWidth = true;
+        bool showAutoFilterRow;
         internal GridOptionsView(GridView view) { this.view = view; }
         public bool ShowAutoFilterRow { get => showAutoFilterRow; set { if (showAutoFilterRow == value) return; showAutoFilterRow = value; view.OnAutoFilterRowChanged(); } }
-        public bool ShowFooter { get => showFooter; set { showFooter = value; view.LayoutChanged(false); } }
-        public bool ColumnAutoWidth { get => columnAutoWidth; set { columnAutoWidth = value; view.LayoutChanged(false); } }
-        public bool ShowGroupPanel { get; set; } = true;
+        public bool ShowFooter { get; set; }
+        public bool ColumnAutoWidth { get; set; }
+        public bool ShowGroupPanel { get; set; }
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public GridAnimationType AnimationType { get; set; }
@@ -686,26 +558,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal GridOptionsSelection(GridView view) { this.view = view; }
         public bool MultiSelect { get => multiSelect; set { multiSelect = value; view.ApplySelectionMode(); } }
         public GridMultiSelectMode MultiSelectMode { get => mode; set { mode = value; view.ApplySelectionMode(); } }
-    }
-
-    public class OptionsColumnLayout
-    {
-        public bool StoreAllOptions { get; set; }
-        public bool StoreAppearance { get; set; }
-    }
-
-    public class OptionsLayoutGrid
-    {
-        public OptionsColumnLayout Columns { get; } = new OptionsColumnLayout();
-        public bool StoreAllOptions { get; set; }
-        public bool StoreAppearance { get; set; }
-    }
-
-    public class GridOptionsMenu
-    {
-        public bool EnableColumnMenu { get; set; } = true;
-        public bool EnableFooterMenu { get; set; } = true;
-        public bool EnableGroupPanelMenu { get; set; } = true;
     }
 
     public class GridViewAppearances
@@ -727,10 +579,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridOptionsView OptionsView { get; }
         public GridOptionsSelection OptionsSelection { get; }
-        public OptionsLayoutGrid OptionsLayout { get; } = new OptionsLayoutGrid();
-        public GridOptionsMenu OptionsMenu { get; } = new GridOptionsMenu();
+        public Options OptionsLayout { get; } = new Options();
+        public Options OptionsMenu { get; } = new Options();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
-        public int ColumnPanelRowHeight { get; set; } = -1;
+        public int ColumnPanelRowHeight { get; set; }
         public event RowCellStyleEventHandler RowCellStyle;
 
         InnerGrid Grid => grid?.Grid;
@@ -743,13 +595,27 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (hooked == g) { ApplySelectionMode(); return; }
             hooked = g;
             var dg = g.Grid;
-            dg.CurrentCellChanged += (s, e) => { if (IsMain && !syncingGrid && !dg.Resetting && dg.CurrentCell != null) FocusFromGrid(dg.CurrentCell.RowIndex); };
-            dg.SelectionChanged += (s, e) => { if (IsMain && !syncingGrid && !dg.Resetting && dg.CurrentCell != null) FocusFromGrid(dg.CurrentCell.RowIndex); };
+            dg.CurrentCellChanged += (s, e) => FollowGrid(dg);
+            dg.SelectionChanged += (s, e) => FollowGrid(dg);
             dg.CellFormatting += (s, e) => { if (IsMain) FormatCell(e); };
-            dg.ColumnWidthChanged += (s, e) => { if (IsMain) PlaceFilterBoxes(); };
-            dg.Scroll += (s, e) => { if (IsMain) PlaceFilterBoxes(); };
-            dg.Resize += (s, e) => { if (IsMain) PlaceFilterBoxes(); };
+            dg.ColumnWidthChanged += (s, e) => PlaceFilterBoxes();
+            dg.Scroll += (s, e) => PlaceFilterBoxes();
+            dg.Resize += (s, e) => PlaceFilterBoxes();
             ApplySelectionMode();
+        }
+
+        void FollowGrid(InnerGrid dg)
+        {
+            if (IsMain && !syncingGrid && !dg.Resetting && dg.CurrentCell != null) FocusFromGrid(dg.CurrentCell.RowIndex);
+        }
+
+        // Runs a change of the DataGridView that is not the person's.
+        void Quietly(Action change)
+        {
+            bool old = syncingGrid;
+            syncingGrid = true;
+            try { change(); }
+            finally { syncingGrid = old; }
         }
 
         internal void ApplySelectionMode()
@@ -757,14 +623,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!IsMain) return;
             var dg = Grid;
             bool cells = OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect;
-            bool old = syncingGrid;
-            syncingGrid = true;
-            try
+            Quietly(() =>
             {
                 dg.MultiSelect = OptionsSelection.MultiSelect;
                 dg.SelectionMode = cells ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
-            }
-            finally { syncingGrid = old; }
+            });
             MoveGridFocus();
         }
 
@@ -774,18 +637,14 @@ namespace DevExpress.XtraGrid.Views.Grid
             LayoutChanged(true);
         }
 
-        // ---- building the DataGridView
         internal override void SyncGrid()
         {
             if (!IsMain) { base.SyncGrid(); return; }
-            bool old = syncingGrid;
-            syncingGrid = true;
-            try
+            Quietly(() =>
             {
                 if (layoutDirty) BuildColumns();
                 if (gridRowsDirty) BuildRows();
-            }
-            finally { syncingGrid = old; }
+            });
             layoutDirty = false;
             gridRowsDirty = false;
             MoveGridFocus();
@@ -797,20 +656,16 @@ namespace DevExpress.XtraGrid.Views.Grid
             var dg = Grid;
             dg.Rows.Clear();
             dg.Columns.Clear();
-            bool fill = OptionsView.ColumnAutoWidth;
             foreach (var c in DisplayColumns())
             {
                 DataGridViewColumn dc = IsBool(c) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
                 dc.Name = string.IsNullOrEmpty(c.Name) ? c.FieldName : c.Name;
-                dc.HeaderText = string.IsNullOrEmpty(c.Caption) ? c.FieldName : c.Caption;
+                dc.HeaderText = c.Header;
                 dc.Width = c.Width > 0 ? c.Width : 75;
                 dc.Tag = c;
-                dc.ReadOnly = true;
                 dc.SortMode = DataGridViewColumnSortMode.NotSortable;
-                if (fill) dc.FillWeight = Math.Max(1, dc.Width);
                 dg.Columns.Add(dc);
             }
-            dg.AutoSizeColumnsMode = fill ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
             gridRowsDirty = true;
             BuildFilterStrip();
         }
@@ -828,10 +683,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (dg.Columns.Count == 0) return;
             var cols = dg.Columns.Cast<DataGridViewColumn>().Select(dc => (GridColumn)dc.Tag).ToArray();
             var bools = cols.Select(IsBool).ToArray();
-            int n = RowsCount;
+            int n = RowCount;
             for (int h = 0; h < n; h++)
             {
-                var r = RowAt(h);
+                var r = GetDataRow(h);
                 var vals = new object[cols.Length];
                 for (int i = 0; i < cols.Length; i++)
                 {
@@ -847,28 +702,22 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!IsMain) return;
             var dg = Grid;
             int h = FocusedRowHandle;
-            bool old = syncingGrid;
-            syncingGrid = true;
-            try
+            Quietly(() =>
             {
-                if (h >= 0 && h < dg.Rows.Count && dg.Columns.Count > 0)
+                try
                 {
-                    var cc = dg.CurrentCell;
-                    int col = cc != null && cc.ColumnIndex >= 0 ? cc.ColumnIndex : FirstDisplayedColumn(dg);
-                    if (cc == null || cc.RowIndex != h) dg.CurrentCell = dg.Rows[h].Cells[col];
-                    if (!OptionsSelection.MultiSelect && !dg.Rows[h].Selected && dg.SelectionMode == DataGridViewSelectionMode.FullRowSelect)
-                        dg.Rows[h].Selected = true;
+                    if (h >= 0 && h < dg.Rows.Count && dg.Columns.Count > 0)
+                    {
+                        var cc = dg.CurrentCell;
+                        int col = cc != null && cc.ColumnIndex >= 0 ? cc.ColumnIndex : 0;
+                        if (cc == null || cc.RowIndex != h) dg.CurrentCell = dg.Rows[h].Cells[col];
+                        if (!OptionsSelection.MultiSelect && !dg.Rows[h].Selected && dg.SelectionMode == DataGridViewSelectionMode.FullRowSelect)
+                            dg.Rows[h].Selected = true;
+                    }
+                    else if (h < 0 && dg.CurrentCell != null && dg.Rows.Count == 0) dg.CurrentCell = null;
                 }
-                else if (h < 0 && dg.CurrentCell != null && dg.Rows.Count == 0) dg.CurrentCell = null;
-            }
-            catch (Exception) { }
-            finally { syncingGrid = old; }
-        }
-
-        static int FirstDisplayedColumn(DataGridView dg)
-        {
-            var first = dg.Columns.Cast<DataGridViewColumn>().FirstOrDefault(c => c.Visible);
-            return first != null ? first.Index : 0;
+                catch (Exception) { }
+            });
         }
 
         void UpdateFooter()
@@ -877,7 +726,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             foreach (var c in DisplayColumns())
                 foreach (var s in c.Summary)
                     if (s.SummaryType != SummaryItemType.None)
-                        parts.Add((string.IsNullOrEmpty(c.Caption) ? c.FieldName : c.Caption) + ": " + s.Text);
+                        parts.Add(c.Header + ": " + s.Text);
             grid.Footer.Text = string.Join("    ", parts);
             grid.Footer.Visible = OptionsView.ShowFooter && parts.Count > 0;
         }
@@ -885,7 +734,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         void BuildFilterStrip()
         {
             var panel = grid.FilterPanel;
-            foreach (Control c in panel.Controls.Cast<Control>().ToList()) { panel.Controls.Remove(c); c.Dispose(); }
+            while (panel.Controls.Count > 0) panel.Controls[0].Dispose();
             panel.Visible = OptionsView.ShowAutoFilterRow;
             if (!OptionsView.ShowAutoFilterRow) return;
             foreach (DataGridViewColumn dc in Grid.Columns)
@@ -919,41 +768,25 @@ namespace DevExpress.XtraGrid.Views.Grid
         void FormatCell(DataGridViewCellFormattingEventArgs e)
         {
             var dg = Grid;
-            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= dg.Columns.Count) return;
-            var col = dg.Columns[e.ColumnIndex].Tag as GridColumn;
-            if (col == null) return;
-            Color back = Color.Empty, fore = Color.Empty;
-            if (OptionsView.EnableAppearanceEvenRow && e.RowIndex % 2 == 1 && !Appearance.EvenRow.BackColor.IsEmpty) back = Appearance.EvenRow.BackColor;
-            if (OptionsView.EnableAppearanceOddRow && e.RowIndex % 2 == 0 && !Appearance.OddRow.BackColor.IsEmpty) back = Appearance.OddRow.BackColor;
-            if (!col.AppearanceCell.BackColor.IsEmpty) back = col.AppearanceCell.BackColor;
-            if (!col.AppearanceCell.ForeColor.IsEmpty) fore = col.AppearanceCell.ForeColor;
-            var app = new AppearanceObject { BackColor = back, ForeColor = fore };
-            RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(e.RowIndex, col, app));
-            if (!app.BackColor.IsEmpty)
-            {
-                e.CellStyle.BackColor = app.BackColor;
-                if (app.BackColor != back) e.CellStyle.SelectionBackColor = app.BackColor;
-            }
-            if (!app.ForeColor.IsEmpty)
-            {
-                e.CellStyle.ForeColor = app.ForeColor;
-                if (app.ForeColor != fore) e.CellStyle.SelectionForeColor = app.ForeColor;
-            }
+            if (RowCellStyle == null || e.RowIndex < 0 || e.ColumnIndex < 0 || e.ColumnIndex >= dg.Columns.Count) return;
+            var app = new AppearanceObject();
+            RowCellStyle(this, new RowCellStyleEventArgs(e.RowIndex, (GridColumn)dg.Columns[e.ColumnIndex].Tag, app));
+            if (!app.BackColor.IsEmpty) e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = app.BackColor;
+            if (!app.ForeColor.IsEmpty) e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = app.ForeColor;
             if (app.Font != null) e.CellStyle.Font = app.Font;
-        }
-
-        // ---- selection and hit testing
-        int GridColumnIndex(GridColumn column)
-        {
-            var dg = Grid;
-            if (dg == null || column == null) return -1;
-            foreach (DataGridViewColumn dc in dg.Columns) if (dc.Tag == column) return dc.Index;
-            return -1;
         }
 
         void EnsureSynced()
         {
             if (grid != null && !Initializing && (layoutDirty || gridRowsDirty)) Sync();
+        }
+
+        DataGridViewRow GridRow(int rowHandle) => IsMain && rowHandle >= 0 && rowHandle < Grid.Rows.Count ? Grid.Rows[rowHandle] : null;
+
+        DataGridViewCell GridCell(int rowHandle, GridColumn column)
+        {
+            var dc = Grid?.Columns.Cast<DataGridViewColumn>().FirstOrDefault(x => x.Tag == column);
+            return dc == null ? null : GridRow(rowHandle)?.Cells[dc.Index];
         }
 
         public int SelectedRowsCount => GetSelectedRows().Length;
@@ -965,46 +798,34 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!OptionsSelection.MultiSelect || !IsMain) return f >= 0 ? new[] { f } : new int[0];
             EnsureSynced();
             var set = new SortedSet<int>();
-            foreach (DataGridViewCell c in Grid.SelectedCells) if (c.RowIndex >= 0) set.Add(c.RowIndex);
-            foreach (DataGridViewRow r in Grid.SelectedRows) if (r.Index >= 0) set.Add(r.Index);
+            foreach (DataGridViewCell c in Grid.SelectedCells) set.Add(c.RowIndex);
             return set.ToArray();
         }
 
         // Columns with a selected cell in the row, in shown order.
         public GridColumn[] GetSelectedCells(int rowHandle)
         {
-            if (!IsMain) return new GridColumn[0];
             EnsureSynced();
-            var dg = Grid;
-            if (rowHandle < 0 || rowHandle >= dg.Rows.Count) return new GridColumn[0];
-            var row = dg.Rows[rowHandle];
-            return dg.Columns.Cast<DataGridViewColumn>().OrderBy(dc => dc.DisplayIndex)
+            var row = GridRow(rowHandle);
+            if (row == null) return new GridColumn[0];
+            return Grid.Columns.Cast<DataGridViewColumn>().OrderBy(dc => dc.DisplayIndex)
                 .Where(dc => row.Cells[dc.Index].Selected).Select(dc => (GridColumn)dc.Tag).ToArray();
         }
 
-        public bool IsCellSelected(int rowHandle, GridColumn column)
-        {
-            if (!IsMain) return false;
-            var dg = Grid;
-            int ci = GridColumnIndex(column);
-            if (ci < 0 || rowHandle < 0 || rowHandle >= dg.Rows.Count) return false;
-            return dg.Rows[rowHandle].Cells[ci].Selected;
-        }
+        public bool IsCellSelected(int rowHandle, GridColumn column) => GridCell(rowHandle, column)?.Selected == true;
 
         public void SelectRow(int rowHandle)
         {
-            if (!IsMain) return;
             EnsureSynced();
-            if (rowHandle >= 0 && rowHandle < Grid.Rows.Count)
-                foreach (DataGridViewCell c in Grid.Rows[rowHandle].Cells) c.Selected = true;
+            var row = GridRow(rowHandle);
+            if (row != null) foreach (DataGridViewCell c in row.Cells) c.Selected = true;
         }
 
         public void SelectCell(int rowHandle, GridColumn column)
         {
-            if (!IsMain) return;
             EnsureSynced();
-            int ci = GridColumnIndex(column);
-            if (ci >= 0 && rowHandle >= 0 && rowHandle < Grid.Rows.Count) Grid.Rows[rowHandle].Cells[ci].Selected = true;
+            var cell = GridCell(rowHandle, column);
+            if (cell != null) cell.Selected = true;
         }
 
         public void ClearSelection()
@@ -1020,12 +841,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             EnsureSynced();
             var dg = Grid;
             var ht = dg.HitTest(pt.X - dg.Left, pt.Y - dg.Top);
-            switch (ht.Type)
+            if (ht.Type == DataGridViewHitTestType.Cell || ht.Type == DataGridViewHitTestType.RowHeader)
             {
-                case DataGridViewHitTestType.Cell:
-                    hi.InRow = hi.InRowCell = true; hi.RowHandle = ht.RowIndex; break;
-                case DataGridViewHitTestType.RowHeader:
-                    hi.InRow = true; hi.RowHandle = ht.RowIndex; break;
+                hi.InRow = true;
+                hi.RowHandle = ht.RowIndex;
             }
             return hi;
         }
@@ -1037,18 +856,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
     public class BandedGridColumn : GridColumn
     {
         internal GridBand ownerBand;
-        public GridBand OwnerBand
-        {
-            get => ownerBand;
-            set
-            {
-                if (ownerBand == value) return;
-                ownerBand?.Columns.Remove(this);
-                value?.Columns.Add(this);
-            }
-        }
-        public int RowIndex { get; set; }
-        public int ColVIndex { get; set; } = -1;
     }
 
     public class BandedGridColumnCollection : Collection<BandedGridColumn>
@@ -1057,82 +864,49 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         internal BandedGridColumnCollection(GridBand band) { this.band = band; }
         protected override void InsertItem(int index, BandedGridColumn item)
         {
-            if (item.ownerBand != null && item.ownerBand != band) item.ownerBand.Columns.Remove(item);
-            if (Contains(item)) return;
             base.InsertItem(index, item);
             item.ownerBand = band;
-            band.View?.LayoutChanged(false);
-        }
-        protected override void RemoveItem(int index)
-        {
-            var c = this[index];
-            base.RemoveItem(index);
-            if (c.ownerBand == band) c.ownerBand = null;
-            band.View?.LayoutChanged(false);
+            band.view?.LayoutChanged(false);
         }
     }
 
     public class GridBand : Component
     {
         internal BandedGridView view;
-        string caption = "";
         bool visible = true;
         int visibleIndex = -1;
 
         public GridBand() { Columns = new BandedGridColumnCollection(this); }
 
-        public string Name { get; set; } = "";
-        public string Caption { get => caption; set { caption = value ?? ""; view?.LayoutChanged(false); } }
+        public string Name { get; set; }
+        public string Caption { get; set; }
         public bool Visible { get => visible; set { visible = value; view?.LayoutChanged(false); } }
         public int VisibleIndex { get => visibleIndex; set { visibleIndex = value; view?.LayoutChanged(false); } }
         public int Width { get; set; }
         public BandedGridColumnCollection Columns { get; }
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
-        internal BandedGridView View => view;
     }
 
-    public class GridBandCollection : Collection<GridBand>
+    public class GridBandCollection : ItemCollection<GridBand>
     {
         readonly BandedGridView view;
         internal GridBandCollection(BandedGridView view) { this.view = view; }
-        public GridBand this[string name] => this.FirstOrDefault(b => b.Name == name) ?? this.FirstOrDefault(b => b.Caption == name);
-        public void AddRange(GridBand[] bands) { foreach (var b in bands) Add(b); }
         protected override void InsertItem(int index, GridBand item)
         {
             base.InsertItem(index, item);
             item.view = view;
             view.LayoutChanged(false);
         }
-        protected override void RemoveItem(int index)
-        {
-            this[index].view = null;
-            base.RemoveItem(index);
-            view.LayoutChanged(false);
-        }
     }
 
-    // Columns are shown band by band (bands in VisibleIndex order, hidden bands left out); within a
-    // band in their VisibleIndex order. Columns without a band come last.
+    // Shown: the columns of the visible bands, band by band in VisibleIndex order.
     public class BandedGridView : GridView
     {
         public BandedGridView() { Bands = new GridBandCollection(this); }
         public GridBandCollection Bands { get; }
 
-        internal override List<GridColumn> DisplayColumns()
-        {
-            var bands = Bands.Select((b, i) => new { b, i })
-                .OrderBy(x => x.b.VisibleIndex < 0 ? int.MaxValue : x.b.VisibleIndex).ThenBy(x => x.i)
-                .Select(x => x.b).ToList();
-            var result = new List<GridColumn>();
-            foreach (var band in bands)
-                if (band.Visible)
-                    result.AddRange(visibleOrder.Where(c => (c as BandedGridColumn)?.OwnerBand == band));
-            foreach (var c in visibleOrder)
-            {
-                var band = (c as BandedGridColumn)?.OwnerBand;
-                if (band == null || (!bands.Contains(band) && band.Visible)) result.Add(c);
-            }
-            return result;
-        }
+        internal override List<GridColumn> DisplayColumns() =>
+            Bands.Where(b => b.Visible).OrderBy(b => b.VisibleIndex < 0 ? int.MaxValue : b.VisibleIndex)
+                .SelectMany(b => visibleOrder.Where(c => (c as BandedGridColumn)?.ownerBand == b)).ToList();
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for DevExpress.Utils and DevExpress.Data, written from this code's calls: appearance and
-// options only hold their values; FormatInfo formats display text; shared helpers of the stand-in.
+// Stand-in for DevExpress.Utils and DevExpress.Data, written from this code's calls (appearance and
+// options only hold values), and the stand-in's shared helpers.
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -14,8 +14,7 @@ namespace DevExpress.Utils
     public enum WordWrap { Default, Wrap }
     public enum FormatType { None, Numeric, DateTime, Custom }
 
-    // One holder for every options object the designers set (appearance, text, column, layout, menu,
-    // mask and bar options).
+    // Every options object the designers set.
     public class Options
     {
         Options columns;
@@ -67,7 +66,7 @@ namespace DevExpress.Utils
 
         internal bool IsSet => FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString);
 
-        // Text of a value under this format ("{0:n0}" composite or a plain "n2" / "yyyy-MM-dd").
+        // "{0:n0}" composite or plain "n2" / "yyyy-MM-dd"; null when unset.
         internal string Format(object value)
         {
             if (value == null || value is DBNull) return "";
@@ -84,23 +83,15 @@ namespace DevExpress.Utils
 
     internal static class ValueUtil
     {
-        // Loose equality used for key look-ups: numbers compare by value whatever their boxed type.
+        // Loose equality for key look-ups: numbers compare by value whatever their boxed type.
         public static bool Same(object a, object b)
         {
             if (a is DBNull) a = null;
             if (b is DBNull) b = null;
             if (a == null || b == null) return a == null && b == null;
             if (a.Equals(b)) return true;
-            if (IsNumber(a) && IsNumber(b))
-            {
-                try { return Convert.ToDecimal(a) == Convert.ToDecimal(b); } catch { return false; }
-            }
-            return string.Equals(a.ToString(), b.ToString(), StringComparison.Ordinal) && (a is string || b is string);
+            try { return !(a is bool) && !(b is bool) && Convert.ToDecimal(a) == Convert.ToDecimal(b); } catch { return false; }
         }
-
-        static bool IsNumber(object o) =>
-            o is int || o is long || o is short || o is byte || o is decimal || o is double || o is float ||
-            o is uint || o is ulong || o is ushort || o is sbyte;
 
         public static decimal ToDecimal(object v)
         {

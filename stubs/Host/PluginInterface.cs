@@ -6,8 +6,8 @@
 //   FormPlugin.UserID = 7;
 //   FormPlugin.UserRights.isEditable = ...;       // copied into a form by SetPermissionVars()
 //   FormPlugin.DefaultSettings.is_OF_DB = ...;    // and the other settings
-// Test hooks (only tests set them): ModuleAnswerForTests, PrintHookForTests, SilentForTests; tests
-// read LastErrMsg, LastExportPath, LastPrintDocument, LastPrintPages; ExportFolder chooses where ToExcel writes.
+// Test hook (only tests set it): ModuleAnswerForTests; tests read LastPrintDocument; ExportFolder
+// chooses where ToExcel writes.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -67,16 +67,9 @@ namespace PluginInterface
 
         /// <summary>Folder ToExcel writes to (default: the user's temp folder).</summary>
         public static string ExportFolder = Path.GetTempPath();
-        public static string LastExportPath;
-        public static string LastErrMsg;
         public static PrintDocument LastPrintDocument;
-        public static Bitmap[] LastPrintPages;
         /// <summary>Tests only: answers ShowModule instead of the stand-in dialog (null = Cancel).</summary>
         public static Func<string, object[], object[]> ModuleAnswerForTests;
-        /// <summary>Tests only: receives ShowPrint's document instead of the preview dialog.</summary>
-        public static Action<PrintDocument> PrintHookForTests;
-        /// <summary>Tests only: SetOrShowErrMsg and ToExcel record without showing a message box.</summary>
-        public static bool SilentForTests;
 
         /// <summary>Copies the user's rights (UserRights) into this form.</summary>
         public void SetPermissionVars()
@@ -99,21 +92,19 @@ namespace PluginInterface
         }
 
         /// <summary>
-        /// Shows a modal preview of the report: its pages are drawn into images (LastPrintPages, see
-        /// RenderPages), which needs no printer; the preview's Print button sends the report to the
+        /// Shows a modal preview of the report: its pages are drawn into images (RenderPages), which needs no printer; the preview's Print button sends the report to the
         /// default printer (a message tells when there is none).
         /// </summary>
         public void ShowPrint(PrintDocument report)
         {
             if (report == null) return;
             LastPrintDocument = report;
-            LastPrintPages = RenderPages(report);
-            if (PrintHookForTests != null) { PrintHookForTests(report); return; }
+            Bitmap[] rendered = RenderPages(report);
 
             using (var preview = new Form { Text = report.DocumentName, Size = new Size(700, 800), StartPosition = FormStartPosition.CenterScreen, ShowInTaskbar = false })
             {
                 var pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.Gray };
-                foreach (Bitmap page in LastPrintPages)
+                foreach (Bitmap page in rendered)
                     pages.Controls.Add(new PictureBox { Image = page, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
                 var bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
                 var print = new Button { Name = "print", Text = "Print", AutoSize = true };
@@ -217,8 +208,7 @@ namespace PluginInterface
             string path = Path.Combine(folder, safe + "_" + DateTime.Now.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + ".csv");
             File.WriteAllText(path, sb.ToString(), new UTF8Encoding(true));
 
-            LastExportPath = path;
-            if (!SilentForTests) MessageBox.Show(path, "Excel");
+            MessageBox.Show(path, "Excel");
             return path;
         }
 
@@ -229,11 +219,9 @@ namespace PluginInterface
                 ? "\"" + s.Replace("\"", "\"\"") + "\"" : s;
         }
 
-        /// <summary>Shows the error message (remembered in LastErrMsg).</summary>
+        /// <summary>Shows the error message.</summary>
         public void SetOrShowErrMsg(string msg)
         {
-            LastErrMsg = msg;
-            if (SilentForTests) return;
             if (Visible) MessageBox.Show(this, msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             else MessageBox.Show(msg, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
