@@ -1,26 +1,32 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using PluginInterface;
+using PluginForms;
 using Pos_Move_Butsaalt;
 using Xunit;
 using static Session;
 
 public class PMainTests
 {
-    static GridView List(Session s) { return Get<GridView>(s.Main, "ky"); }
-    static void Focus(Session s, string full_id)
+    internal static GridView List(Session s) { return Get<GridView>(s.Main, "ky"); }
+    internal static void Focus(Session s, string full_id)
     {
         GridView ky = List(s);
         ky.FocusedRowHandle = Enumerable.Range(0, ky.RowCount).First(h => ky.GetDataRow(h)["full_id"].ToString() == full_id);
         s.Settle();
     }
+    static string[] Ids(Session s) { GridView ky = List(s); return Enumerable.Range(0, ky.RowCount).Select(h => ky.GetDataRow(h)["full_id"].ToString()).ToArray(); }
+    static void Press(Session s, string button) { Get<SimpleButton>(s.Main, button).PerformClick(); s.Settle(); }
 
     [Fact]
     public void Open_ShowsTheLastMonthWithPricesDetailAndButtons()
@@ -29,18 +35,152 @@ public class PMainTests
         {
             DateTime from = Convert.ToDateTime(Get<BarEditItem>(s.Main, "iy").EditValue), to = Convert.ToDateTime(Get<BarEditItem>(s.Main, "ja").EditValue);
             Assert.Equal(to.AddMonths(-1), from);
-            Assert.Equal(3, List(s).RowCount);
-            Assert.Equal("1", List(s).GetFocusedDataRow()["full_id"].ToString());
+            Assert.Equal(new[] { "1", "2", "3" }, Ids(s));
             BandedGridView jp = Get<BandedGridView>(s.Main, "jp");
             Assert.Equal(2, jp.RowCount);
-            Assert.NotEqual("Үнэ 1", jp.Columns["colEwsPri1"].Caption);
-            // posted: only edit and print
-            Assert.False(Get<BarItem>(s.Main, "iu").Enabled);
-            Assert.True(Get<BarItem>(s.Main, "iv").Enabled);
-            Assert.False(Get<BarItem>(s.Main, "iw").Enabled);
+            Assert.Equal("Бөөний үнэ", jp.Columns["colEwsPri1"].Caption);
+            Assert.True(Get<GridBand>(s.Main, "oe").Visible);
+            Assert.True(Get<Bar>(s.Main, "lz").Visible);
+            // Posted: create, delete and cancel-ordered are off.
+            Assert.False(Get<BarItem>(s.Main, "iu").Enabled || Get<BarItem>(s.Main, "iw").Enabled || Get<SimpleButton>(s.Main, "kb").Enabled);
+            Assert.True(Get<BarItem>(s.Main, "iv").Enabled && Get<SimpleButton>(s.Main, "ka").Enabled);
             Focus(s, "3");
-            Assert.True(Get<BarItem>(s.Main, "iw").Enabled);
-            Assert.True(Get<SimpleButton>(s.Main, "kb").Enabled);
+            Assert.True(Get<BarItem>(s.Main, "iu").Enabled && Get<BarItem>(s.Main, "iw").Enabled && Get<SimpleButton>(s.Main, "kb").Enabled);
+            Assert.Equal(2, jp.RowCount);
+            // Another user's "кг" document: not allowed, and кг never gets delete or cancel.
+            Focus(s, "2");
+            Assert.False(Get<BarItem>(s.Main, "iw").Enabled || Get<SimpleButton>(s.Main, "kb").Enabled);
+        }
+    }
+
+    [Fact]
+    public void Open_WithoutCostRightOnANonOfDatabaseWithoutPrices_HidesThoseItems()
+    {
+        using (Session s = new Session(c => { c["is_can_see_cost"] = "false"; c["is_OF_DB"] = "false"; c["isEditable"] = "false"; }))
+        {
+            s.Exec("DELETE FROM EwsPri");
+            s.Show();
+            Assert.False(List(s).Columns["cost"].Visible);
+            Assert.False(Get<GridColumn>(s.Main, "op").Visible || Get<GridColumn>(s.Main, "ob").Visible || Get<SimpleButton>(s.Main, "kq").Enabled);
+            Assert.False(Get<SimpleButton>(s.Main, "kw").Visible || Get<Bar>(s.Main, "lz").Visible);
+            Assert.False(Get<GridBand>(s.Main, "oe").Visible || Get<GridBand>(s.Main, "os").Visible);
+            Focus(s, "3");
+            Assert.False(Get<BarItem>(s.Main, "iu").Enabled || Get<BarItem>(s.Main, "iw").Enabled);
+        }
+    }
+
+    [Fact]
+    public void Reload_FollowsTheDateRangeAndTheCheckBox()
+    {
+        using (Session s = new Session().Show())
+        {
+            DateTimePicker from = All(s.Main).OfType<DateTimePicker>().First();
+            from.Focus();
+            from.Value = DateTime.Today.AddDays(-15);
+            Get<GridControl>(s.Main, "jy").Focus();
+            s.Settle();
+            Assert.Equal(new[] { "2", "3" }, Ids(s));
+            // Only the user's own documents.
+            ClickItem(s.Main, "kf");
+            s.Settle();
+            Assert.Equal(new[] { "3" }, Ids(s));
+        }
+    }
+
+    [Fact]
+    public void Create_OpensManageAndFocusesTheSavedDocument()
+    {
+        using (Session s = new Session().Show())
+        {
+            FormPlugin.ModuleAnswerForTests = (name, p) => new object[] { "B0001" };
+            s.When<Manage>(m =>
+            {
+                Assert.Equal("", m.full_id);
+                Click(m, "Дуут тооцоо");
+                Click(m, "Хадгалах");
+            });
+            ClickItem(s.Main, "iu");
+            s.Settle();
+            Assert.Equal(4, List(s).RowCount);
+            Assert.Equal("4", List(s).GetFocusedDataRow()["full_id"].ToString());
+            Assert.Equal(1, Get<BandedGridView>(s.Main, "jp").RowCount);
+        }
+    }
+
+    [Fact]
+    public void Edit_OpensTheDocumentAndAPostedOneReadOnly()
+    {
+        using (Session s = new Session().Show())
+        {
+            Manage seen = null;
+            s.When<Manage>(m => { seen = m; m.Close(); });
+            ClickItem(s.Main, "iv");
+            Assert.Equal("1", seen.full_id);
+            Assert.False(seen.isEditable || seen.isDeletable || seen.isBatlah);
+            Focus(s, "3");
+            s.When<Manage>(m => { seen = m; m.Close(); });
+            Get<ToolStripMenuItem>(s.Main, "editMenuItem").PerformClick();
+            Assert.Equal("3", seen.full_id);
+            Assert.True(seen.isEditable);
+            GridView ky = List(s);
+            Rectangle cell = All(ky.GridControl).OfType<DataGridView>().First().GetCellDisplayRectangle(0, 0, false);
+            s.When<Manage>(m => { seen = m; m.Close(); });
+            Call(s.Main, "gridView1_MouseDoubleClick", ky, new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
+            s.Settle();
+            Assert.Equal("3", seen.full_id);
+        }
+    }
+
+    [Fact]
+    public void Delete_ChecksOwnerAndJournalAsksAndDeletes()
+    {
+        using (Session s = new Session().Show())
+        {
+            Focus(s, "2");
+            Get<ToolStripMenuItem>(s.Main, "deleteMenuItem").PerformClick();
+            Assert.Equal("s692824385", s.Messages.Last());
+            Focus(s, "3");
+            s.Exec("INSERT INTO journal (full_id, is_adjustment) VALUES ('3', 0)");
+            ClickItem(s.Main, "iw");
+            Assert.Equal("s692824602", s.Messages.Last());
+            s.Exec("DELETE FROM journal WHERE full_id = '3'");
+            s.Reply("No");
+            ClickItem(s.Main, "iw");
+            s.Settle();
+            Assert.Equal("s692829298", s.Messages.Last());
+            Assert.Equal(3, List(s).RowCount);
+            s.Reply("Yes");
+            Get<ToolStripMenuItem>(s.Main, "deleteMenuItem").PerformClick();
+            s.Settle();
+            Assert.Equal(new[] { "1", "2" }, Ids(s));
+            Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
+        }
+    }
+
+    [Fact]
+    public void Delete_FailingShowsItsMessageAndKeepsTheList()
+    {
+        using (Session s = new Session().Show())
+        {
+            Focus(s, "3");
+            s.Exec("DROP TABLE direction_cash");
+            s.Reply("Yes");
+            ClickItem(s.Main, "iw");
+            s.Settle();
+            Assert.StartsWith("s692824920", s.Messages.Last());
+            Assert.Equal(3, List(s).RowCount);
+        }
+    }
+
+    [Fact]
+    public void Print_PreviewsTheDocumentReport()
+    {
+        using (Session s = new Session().Show())
+        {
+            Focus(s, "3");
+            s.When(f => true, f => f.Close());
+            Press(s, "ka");
+            Assert.Equal("3", ((repBarimtByFull)FormPlugin.LastPrintDocument).full_id);
         }
     }
 }

@@ -99,7 +99,7 @@ public sealed class Session : IDisposable
         foreach (Control c in parent.Controls) { yield return c; foreach (Control d in All(c)) yield return d; }
     }
 
-    public static void Click(object form, string item) { Get<BarItem>(form, item).PerformClick(); }
+    public static void ClickItem(object form, string item) { Get<BarItem>(form, item).PerformClick(); }
 
     /// <summary>Runs the event loop until the condition holds, then lets pending reloads finish.</summary>
     public void Until(Func<bool> done, int ms = 15000)
