@@ -74,7 +74,7 @@ public class PMainTests
     {
         using (Session s = new Session().Show())
         {
-            DateTimePicker from = All(s.Main).OfType<DateTimePicker>().First();
+            DateTimePicker from = (DateTimePicker)All(s.Main).OfType<ToolStrip>().First(t => t.Name == "Main menu").Items.OfType<ToolStripControlHost>().First().Control;
             from.Focus();
             from.Value = DateTime.Today.AddDays(-15);
             Get<GridControl>(s.Main, "jy").Focus();
@@ -181,6 +181,113 @@ public class PMainTests
             s.When(f => true, f => f.Close());
             Press(s, "ka");
             Assert.Equal("3", ((repBarimtByFull)FormPlugin.LastPrintDocument).full_id);
+        }
+    }
+
+    [Fact]
+    public void CashSlip_PrintsTheOrlogoSlipOfTheDirectionForTheRollWidth()
+    {
+        using (Session s = new Session().Show())
+        {
+            Focus(s, "3");
+            Press(s, "kq");
+            Assert.Equal("s692823436", s.Messages.Last());
+            Focus(s, "2");
+            s.When(f => true, f => f.Close());
+            Press(s, "kq");
+            repCashOrlogo76 slip = Assert.IsType<repCashOrlogo76>(FormPlugin.LastPrintDocument);
+            Assert.Equal(5000m, slip.PrintAmount);
+            Assert.Equal(201, slip.line_id);
+        }
+    }
+
+    [Fact]
+    public void CashSlip_WithANoatAmountPrintsZarlagaAndNeedsTonnageAndDirection()
+    {
+        using (Session s = new Session(c => c["PrinterPaperWidth"] = "56").Show())
+        {
+            s.Exec("UPDATE direction_cash SET amount_noat = 500, sum_amount_sale = NULL WHERE full_id = '2'");
+            Focus(s, "2");
+            s.When(f => true, f => f.Close());
+            Press(s, "kq");
+            Assert.Equal(500m, Assert.IsType<repCashZarlaga56>(FormPlugin.LastPrintDocument).PrintAmount);
+            s.Exec("DELETE FROM direction_cash WHERE full_id = '2'");
+            Press(s, "kq");
+            Assert.Equal("s692823305", s.Messages.Last());
+            s.Exec("UPDATE th_Move_Butsaalt_Portal_u_RenvoVik SET Client_tonnage = NULL WHERE th_Move_Butsaalt_id = 2");
+            ClickItem(s.Main, "kf"); ClickItem(s.Main, "kf");
+            Focus(s, "2");
+            Press(s, "kq");
+            Assert.Equal("s692824989", s.Messages.Last());
+        }
+    }
+
+    [Fact]
+    public void Occupation_ShowsTheModuleWithTheDocumentAndUser()
+    {
+        using (Session s = new Session().Show())
+        {
+            object[] given = null;
+            FormPlugin.ModuleAnswerForTests = (name, p) => { Assert.Equal("Pos_OrguulehEsehJAgsaaltOD", name); given = p; return null; };
+            Focus(s, "3");
+            Press(s, "kw");
+            Assert.Equal(new object[] { "3", 1 }, given);
+            Assert.Equal("Мэдээлэл олдсонгүй", s.Messages.Last());
+        }
+    }
+
+    [Fact]
+    public void CancelOrdered_ChoosesAnAccountRunsTheCancelAndReloads()
+    {
+        using (Session s = new Session().Show())
+        {
+            Focus(s, "3");
+            s.When<FChooseAccount>(f => Click(f, "Болих"));
+            Press(s, "kb");
+            Assert.Equal(33000m, List(s).GetFocusedDataRow()["orderedSum"]);
+            s.When<FChooseAccount>(f => Click(f, "Буцаалт хийх"));
+            Press(s, "kb");
+            Assert.Equal("3", List(s).GetFocusedDataRow()["full_id"].ToString());
+            Assert.Equal(0m, List(s).GetFocusedDataRow()["orderedSum"]);
+            Assert.Equal(33000m, Convert.ToDecimal(s.Scalar("SELECT amount FROM direction_cancel WHERE full_id = '3'")));
+            Press(s, "kb");
+            Assert.Equal("s692823863", s.Messages.Last());
+        }
+    }
+
+    [Fact]
+    public void UnorderedTonnage_SearchesTheSecondRangeAndBothGridsExport()
+    {
+        using (Session s = new Session().Show())
+        {
+            FormPlugin.ExportFolder = Path.Combine(Path.GetTempPath(), "export" + Guid.NewGuid().ToString("N"));
+            ClickItem(s.Main, "btnSearch");
+            BandedGridView mk = Get<BandedGridView>(s.Main, "mk");
+            Assert.Equal(new[] { "1", "1" }, Enumerable.Range(0, mk.RowCount).Select(h => mk.GetDataRow(h)["full_id"].ToString()));
+            Get<BarEditItem>(s.Main, "ji").EditValue = DateTime.Today.AddDays(-15);
+            ClickItem(s.Main, "btnSearch");
+            Assert.Equal(0, mk.RowCount);
+            ClickItem(s.Main, "btnExportUnordered");
+            ClickItem(s.Main, "btnExport");
+            s.Settle();
+            string[] files = Directory.GetFiles(FormPlugin.ExportFolder).OrderBy(f => f).ToArray();
+            Assert.Equal(new[] { files[0], files[1] }, s.Messages.Skip(s.Messages.Count - 2).Reverse().OrderBy(f => f));
+            string[] list = File.ReadAllLines(files.First(f => Path.GetFileName(f).StartsWith("s692818639")));
+            Assert.Equal(4, list.Length);
+            Assert.StartsWith("Дугаар,Огноо", list[0]);
+            Assert.Single(File.ReadAllLines(files.First(f => Path.GetFileName(f).StartsWith("s692818729"))));
+        }
+    }
+
+    [Fact]
+    public void OpenedWithADocumentId_FocusesItAfterTheFirstLoad()
+    {
+        using (Session s = new Session())
+        {
+            s.Main.paramList = new object[] { "3" };
+            s.Show();
+            Assert.Equal("3", List(s).GetFocusedDataRow()["full_id"].ToString());
+            Assert.Equal(new object[] { -1, false }, s.Main.resultList);
         }
     }
 }
