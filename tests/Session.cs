@@ -84,7 +84,7 @@ public sealed class Session : IDisposable
                 steps.Dequeue().Value(f);
                 return;
             }
-            if (f.GetType().Name == "MessageBoxForm") Click(f, "OK");
+            if (f.GetType().Name == "MessageBoxForm") Click(f, All(f).Any(c => c.Text == "OK") ? "OK" : "No");
         }
     }
 
