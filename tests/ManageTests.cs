@@ -184,7 +184,7 @@ public class ManageTests
             Assert.Equal(5, msg.Length);
             Assert.StartsWith("Төлбөр, суудлын дугаар", msg[4]);
             m.Close();
-            m = LoadBill(s, "B0003");
+            m = LoadBill(s, "B0003", "Yes");
             Press(s, m, "btnSave");
             Assert.Equal("4", m.full_id);
             Assert.Equal(DialogResult.OK, m.DialogResult);
