@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
+using DevExpress.XtraEditors.Controls;
 using PluginInterface;
 using Pos_Move_Butsaalt;
 using Xunit;
@@ -114,11 +115,10 @@ public class ManageTests
             Manage m = Open(s);
             Item(s, m, "btnAddLine");
             Assert.Equal("Татах ДДТД-гээ оруулна уу!", s.Messages.Last());
-            m = LoadBill(s, "B0001");
-            Assert.Equal(1, m.gvGridLines.RowCount);
-            s.When<FChooseProduct>(f => { Assert.Equal(1, f.gvGridLines.RowCount); Click(f, "Сонгох"); });
+            m = LoadBill(s, "B0002", "Yes");
+            s.When<FChooseProduct>(f => { Assert.Equal(2, f.gvGridLines.RowCount); f.gvGridLines.FocusedRowHandle = 1; Click(f, "Сонгох"); });
             Item(s, m, "btnAddLine");
-            Assert.Equal(2, m.gvGridLines.RowCount);
+            Assert.Equal(new[] { "Төмөр хийц", "Будаг", "Будаг" }, Enumerable.Range(0, 3).Select(h => m.gvGridLines.GetDataRow(h)["Notes"].ToString()));
             m.WarehouseSelector._choosed_id = -1;
             Item(s, m, "btnAddLine");
             Assert.Equal("Агуулах сонгоно уу", s.Messages.Last());
@@ -190,6 +190,202 @@ public class ManageTests
             Assert.Equal(DialogResult.OK, m.DialogResult);
             Assert.Equal("B0003", s.Scalar("SELECT bill_num FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 4"));
             Assert.Equal(2, Open(s, "4").gvGridLines.RowCount);
+        }
+    }
+
+    [Fact]
+    public void ConfirmOnOf_PostsWithTheChosenAccountsAndUnconfirmUnlocks()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            s.When<FChooseAccount>(f => { Assert.Equal(new[] { "Буцаалтын зардал", "Бусад зардал" }, All(f).OfType<RadioButton>().Select(r => r.Text)); Click(f, "Буцаалт хийх"); });
+            Press(s, m, "btnConfirm");
+            Assert.True(m.is_confirmed);
+            Assert.Equal("Баталгаажсан", Get<LabelControl>(m, "lblStatus").Text);
+            Assert.False(Get<SimpleButton>(m, "btnSave").Enabled);
+            Assert.Equal(1, Get<GridView>(m, "gvAccMoveLines").RowCount);
+            Assert.NotNull(s.Scalar("SELECT Posting_date FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3"));
+            Press(s, m, "btnConfirm");
+            Assert.False(m.is_confirmed);
+            Assert.Equal(0, Get<GridView>(m, "gvAccMoveLines").RowCount);
+            Assert.Equal("Баталжаагүй", s.Scalar("SELECT confirmed FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3"));
+        }
+    }
+
+    [Fact]
+    public void PostAccounting_SavesANewDocumentFirstAsksBothAccountsAndPostsOnce()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = LoadBill(s, "B0001");
+            Get<CalcEdit>(m, "calcTotal").Value = 5000;
+            Get<CalcEdit>(m, "calcCredit").Value = 2000;
+            s.When<FChooseAccount>(f => Click(f, "Буцаалт хийх"));
+            s.When<FChooseAccount>(f => { Assert.Equal(new[] { "Шилжүүлэх данс", "Авлагын шилжүүлэг" }, All(f).OfType<RadioButton>().Select(r => r.Text)); Click(f, "Буцаалт хийх"); });
+            Get<XtraTabControl>(m, "tabControl").SelectedTabPage = Get<XtraTabPage>(m, "accountingTab");
+            Press(s, m, "btnPostAccounting");
+            Assert.Equal("4", m.full_id);
+            Assert.Equal(2, Get<GridView>(m, "gvAccMoveLines").RowCount);
+            Press(s, m, "btnPostAccounting");
+            Assert.Equal("Санхүүгийн бичилт аль хэдийн үүссэн байна", s.Messages.Last());
+        }
+    }
+
+    [Fact]
+    public void Partner_ModuleChoosesAndReloadsAndDeleteButtonsClear()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            LookUpEdit partner = Get<LookUpEdit>(m, "luePartner");
+            s.Exec("INSERT INTO cPartner (cPartner_id, cPartner_code, cPartner_name) VALUES (4, 'P004', 'Шинэ')");
+            FormPlugin.ModuleAnswerForTests = (name, p) => name == "Pos_Move_Butsaalt_Partner" ? new object[] { 4, true } : null;
+            EditorButton(s, partner, "Ellipsis");
+            Assert.Equal(4, partner.EditValue);
+            Assert.Equal(4, ((DataTable)partner.Properties.DataSource).Rows.Count);
+            EditorButton(s, partner, "Delete");
+            Assert.Null(partner.EditValue);
+            m.deDateVATwriten.EditValue = DateTime.Today;
+            EditorButton(s, m.deDateVATwriten, "Delete");
+            Assert.Null(m.deDateVATwriten.EditValue);
+        }
+    }
+
+    [Fact]
+    public void ReturnVat_ChecksSettingAndSumThenAsksAndReturns()
+    {
+        using (Session s = new Session(c => c["is_enable_VAT"] = "false"))
+        {
+            Press(s, Open(s, "3"), "btnReturnVat");
+            Assert.StartsWith("Компани", s.Messages.Last());
+        }
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            s.Exec("UPDATE th_IncomeM_Portal_u_RenvoVik SET CashAmount = 999999 WHERE bill_num = 'B0003'");
+            Press(s, m, "btnReturnVat");
+            Assert.Equal("Нууц данс ДДТД-н хүндрэлтэй", s.Messages.Last());
+            s.Exec("UPDATE th_IncomeM_Portal_u_RenvoVik SET CashAmount = 1 WHERE bill_num = 'B0003'");
+            s.Reply("Yes");
+            Press(s, m, "btnReturnVat");
+            Assert.Equal("Амжилттай!", s.Messages.Last());
+            Assert.Equal(true, s.Scalar("SELECT vat_returned FROM th_IncomeM_Portal_u_RenvoVik WHERE bill_num = 'B0003'"));
+            s.Reply("Yes");
+            Press(s, m, "btnReturnVat");
+            Assert.StartsWith("Алдаа гарлаа: ", s.Messages.Last());
+        }
+    }
+
+    [Fact]
+    public void Totals_StayLinkedAndCopyButtonsFillCreditAndPartner()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            Get<CalcEdit>(m, "calcTotal").Value = 100000;
+            Get<CalcEdit>(m, "calcCashOut").Value = 30000;
+            Get<CalcEdit>(m, "calcCredit").Value = 50000;
+            Assert.Equal(20000m, Calc(m, "calcBalance"));
+            Get<CalcEdit>(m, "calcBalance").Value = 15000;
+            Assert.Equal(55000m, Calc(m, "calcCredit"));
+            Assert.False(m.deDateEndAU.Properties.ReadOnly);
+            Press(s, m, "btnCopyCredit");
+            Assert.Equal(70000m, Calc(m, "calcCredit"));
+            Assert.Equal(0m, Calc(m, "calcBalance"));
+            Assert.True(m.deDateEndAU.Properties.ReadOnly);
+            Assert.Null(m.deDateEndAU.EditValue);
+            Get<LookUpEdit>(m, "luePartner").EditValue = null;
+            Press(s, m, "btnCopyPartner");
+            Assert.Equal(1, Get<LookUpEdit>(m, "luePartner").EditValue);
+        }
+    }
+
+    [Fact]
+    public void WarehouseAndVat_SetTheRightsAndEnableTheVatItems()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            m.WarehouseSelector._choosed_id = 2;
+            Assert.True(Get<SimpleButton>(m, "btnSave").Enabled);
+            Assert.False(Get<SimpleButton>(m, "btnConfirm").Enabled);
+            m.WarehouseSelector._choosed_id = 3;
+            Assert.False(Get<SimpleButton>(m, "btnSave").Enabled || Get<BarItem>(m, "btnAddLine").Enabled);
+            m.chHasVAT.Checked = false;
+            Assert.False(m.deDateVATwriten.Enabled || Get<SimpleButton>(m, "btnCopyPartner").Enabled);
+            m.chHasVAT.Checked = true;
+            Assert.True(m.deDateVATwriten.Enabled && Get<SimpleButton>(m, "btnCopyPartner").Enabled);
+        }
+    }
+
+    [Fact]
+    public void SearchAndCopy_ShowTheFilterRowAndCopySelectedCells()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = Open(s, "3");
+            Get<BarEditItem>(m, "searchToggle").EditValue = true;
+            TextBox filter = All(m.gcGridLines).OfType<TextBox>().First(t => t.Name == "filter_Notes");
+            filter.Text = m.gvGridLines.GetDataRow(1)["Notes"].ToString();
+            Assert.Equal(1, m.gvGridLines.RowCount);
+            filter.Text = "";
+            // The lines grid selects whole rows: Ctrl+C copies the focused row's cells.
+            m.gvGridLines.SelectCell(1, m.gvGridLines.Columns["Notes"]);
+            Call(m, "gvGridLines_KeyDown", m.gvGridLines, new KeyEventArgs(Keys.Control | Keys.C));
+            string[] copied = Clipboard.GetText().Split('\t');
+            Assert.Equal("B0003", copied[0]);
+            Assert.Contains(m.gvGridLines.GetDataRow(1)["Notes"].ToString(), copied);
+            Assert.DoesNotContain("\n", Clipboard.GetText());
+        }
+    }
+
+    [Fact]
+    public void CancelNeverSaved_DeletesTheUsersSameDayHeaders()
+    {
+        using (Session s = new Session())
+        {
+            s.Exec("UPDATE th_Move_Butsaalt_Portal_u_RenvoVik SET ModifiedDate = GETDATE() WHERE th_Move_Butsaalt_id = 3");
+            Manage m = Open(s);
+            Get<SimpleButton>(m, "btnCancel").PerformClick();
+            m.Close();
+            Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
+        }
+    }
+
+    [Fact]
+    public void AsModule_ReturnsTheIdAndWhetherTheDatabaseChanged()
+    {
+        using (Session s = new Session())
+        {
+            Manage m = new Manage { Conn = s.Conn, isEditable = true, isBatlah = true, paramList = new object[] { "3" } };
+            m.Show();
+            s.Settle();
+            Assert.Equal("3", m.full_id);
+            FormPlugin.ModuleAnswerForTests = (name, p) => new object[] { true };
+            Item(s, m, "btnEditLine");
+            m.Close();
+            Assert.Equal(new object[] { "3", true }, m.resultList);
+        }
+    }
+
+    [Fact]
+    public void ChooseAccount_PreselectsAndReturnsByOkOrDoubleClick()
+    {
+        using (Session s = new Session())
+        {
+            FChooseAccount f = new FChooseAccount { Conn = s.Conn, choosed_account_id = 2 };
+            f.Show();
+            s.Settle();
+            RadioButton[] options = All(f).OfType<RadioButton>().ToArray();
+            Assert.Equal(new[] { "Касс", "Харилцах данс" }, options.Select(r => r.Text));
+            Assert.True(options[1].Checked);
+            options[0].Checked = true;
+            Click(f, "Буцаалт хийх");
+            Assert.Equal(1, f.choosed_account_id);
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            Call(f, "r_MouseDoubleClick", options[1], null);
+            Assert.Equal(1, f.choosed_account_id);
         }
     }
 }
