@@ -184,7 +184,7 @@ namespace Pos_Move_Butsaalt
             // 
             // kf
             // 
-            this.kf.Caption = "Бүгд";
+            this.kf.Caption = "Өөрийн";
             this.kf.Id = 5;
             this.kf.Name = "kf";
             this.kf.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.txtDate_EditValueChanged);
