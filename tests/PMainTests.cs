@@ -31,14 +31,18 @@ public class PMainTests
     [Fact]
     public void Open_ShowsTheLastMonthWithPricesDetailAndButtons()
     {
-        using (Session s = new Session().Show())
+        using (Session s = new Session())
         {
+            s.Exec("DELETE FROM EwsPri WHERE EwsPri_id = 3");
+            s.Show();
             DateTime from = Convert.ToDateTime(Get<BarEditItem>(s.Main, "iy").EditValue), to = Convert.ToDateTime(Get<BarEditItem>(s.Main, "ja").EditValue);
             Assert.Equal(to.AddMonths(-1), from);
             Assert.Equal(new[] { "1", "2", "3" }, Ids(s));
             BandedGridView jp = Get<BandedGridView>(s.Main, "jp");
             Assert.Equal(2, jp.RowCount);
             Assert.Equal("Бөөний үнэ", jp.Columns["colEwsPri1"].Caption);
+            Assert.True(jp.Columns["colEwsPri2"].Visible);
+            Assert.False(jp.Columns["colEwsPri3"].Visible || Get<BandedGridView>(s.Main, "mk").Columns["colEwsPri3"].Visible);
             Assert.True(Get<GridBand>(s.Main, "oe").Visible);
             Assert.True(Get<Bar>(s.Main, "lz").Visible);
             // Posted: create, delete and cancel-ordered are off.
@@ -153,6 +157,8 @@ public class PMainTests
             Get<ToolStripMenuItem>(s.Main, "deleteMenuItem").PerformClick();
             s.Settle();
             Assert.Equal(new[] { "1", "2" }, Ids(s));
+            // The saved position (the deleted last row) is clamped to the new last row.
+            Assert.Equal("2", List(s).GetFocusedDataRow()["full_id"].ToString());
             Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
         }
     }
