@@ -10,5 +10,6 @@ server=$!
 trap 'kill $server 2>/dev/null' EXIT
 for i in $(seq 100); do grep -q "listening on" /tmp/sqlstandin.$$.log && break; kill -0 $server || { cat /tmp/sqlstandin.$$.log; exit 1; }; sleep 0.1; done
 # A form is activated (and PMain loads its list) only under a window manager: Xvfb has none, so start one there.
-xprop -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id" || { matchbox-window-manager -use_titlebar no & }
+wm() { xprop -root _NET_SUPPORTING_WM_CHECK 2>/dev/null | grep -q "window id"; }
+wm || { matchbox-window-manager -use_titlebar no & for i in $(seq 100); do wm && break; sleep 0.1; done; }
 MONO_IOMAP=all mono example/bin/Debug/net48/Example.exe
