@@ -221,7 +221,8 @@ GO
 
 -- Attaches the draft lines of a saved document: a header and its drafts share CreatedUserID and
 -- the exact CreatedDate (openedAt of the session). Also fills the number and the user
--- and cashier of the receipt. Run by the list and line procedures and by posting.
+-- and cashier of the receipt. Run when a header is inserted, by the list and line procedures
+-- and by posting.
 CREATE PROCEDURE sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik
 AS
 UPDATE th_Move_Butsaalt_Portal_u_1_u_RenvoVik
@@ -235,6 +236,10 @@ UPDATE th_Move_Butsaalt_Portal_u_RenvoVik
  WHERE [User] IS NULL AND bill_num IS NOT NULL;
 UPDATE th_Move_Butsaalt_Portal_u_RenvoVik SET Butsaalt1Num = CAST(th_Move_Butsaalt_id AS nvarchar)
  WHERE Butsaalt1Num IS NULL
+GO
+CREATE TRIGGER tr_AttachDraftLines_Move_Butsaalt ON th_Move_Butsaalt_Portal_u_RenvoVik AFTER INSERT
+AS
+exec sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik
 GO
 
 -- PMain list: the documents of the date range (whole days).

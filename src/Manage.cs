@@ -231,15 +231,15 @@ namespace Pos_Move_Butsaalt
                 for (int cellIndex = 0; cellIndex < columns.Length; cellIndex++)
                 {
                     string value = view.GetRowCellDisplayText(rowHandle, columns[cellIndex]);
-                    // Add a column break once the row already holds text
-                    if (rowValue != string.Empty)
+                    // Add a column break before every cell but the first
+                    if (cellIndex > 0)
                         rowValue += columnBreak;
                     // Add the copied text
                     rowValue += value;
                 }
 
-                // Add a row break once the clipboard already holds text
-                if (clipboard != string.Empty)
+                // Add a row break before every row but the first
+                if (selectionIndex > 0)
                     clipboard += rowBreak;
                 // Add the new row
                 clipboard += rowValue;
@@ -383,6 +383,9 @@ namespace Pos_Move_Butsaalt
 
                 WarehouseSelector._choosed_id = Convert.ToInt32(r["cWhareHouse_id"]);
 
+                if (!NULL.Contains(r["CreatedUserID"]))
+                    CreatedUserID = Convert.ToInt32(r["CreatedUserID"]);
+
                 billNumber = r["bill_num"].ToString();
 
                 txtUser.EditValue = r["User"];
@@ -452,11 +455,11 @@ namespace Pos_Move_Butsaalt
                 resultList[1] = IsDBChanged;
             }
 
-            // Cancelling a never-saved record removes this user's same-day draft headers. The
+            // Cancelling a never-saved record removes this user's same-day draft lines. The
             // match is by user and day, not by id, because no id was ever assigned.
             if (this.DialogResult == DialogResult.Cancel && this.full_id == String.Empty)
             {
-                SqlCommand cmd = new SqlCommand("delete from " + tMainTable + "_Portal_u_RenvoVik where (CreatedUserID=@cPerson_id or ModifiedUserID=@cPerson_id) and datediff(DAY, ModifiedDate,@Date)=0", Conn);
+                SqlCommand cmd = new SqlCommand("delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where " + tMainTable + "_id is null and CreatedUserID=@cPerson_id and datediff(DAY, CreatedDate,@Date)=0", Conn);
 
                 cmd.Parameters.Add("@Date", SqlDbType.DateTime).Value = openedAt;
                 cmd.Parameters.Add("@cPerson_id", SqlDbType.Int).Value = UserID;
@@ -882,7 +885,7 @@ namespace Pos_Move_Butsaalt
                         + ",[Notes]=@Notes, [ModifiedUserID]=@cPerson_id, [ModifiedDate]=GETDATE()"
                         + ",[CashAmount]=@CashAmount, [hasVAT]=@hasVAT"
                         + ", [Cnt]=0"
-                        + ",[Credit]=@Credit,[VATwriten]=@VATwriten,[EndDateAU]=@EndDateAU, bill_num=@bill_num"
+                        + ",[Credit]=@Credit,[TotalSum]=@TotalSum,[VATwriten]=@VATwriten,[EndDateAU]=@EndDateAU, bill_num=@bill_num"
                         + " where " + tMainTable
                         + "_id=@th_id";
                 else
@@ -893,7 +896,7 @@ namespace Pos_Move_Butsaalt
 + ",[Notes]=@Notes, [ModifiedUserID]=@cPerson_id, [ModifiedDate]=GETDATE()"
 + ",[CashAmount]=@CashAmount, [hasVAT]=@hasVAT"
 + ", [Cnt]=0"
-+ ",[Credit]=@Credit,[VATwriten]=@VATwriten, bill_num=@bill_num"
++ ",[Credit]=@Credit,[TotalSum]=@TotalSum,[VATwriten]=@VATwriten, bill_num=@bill_num"
 + " where " + tMainTable
                         + "_id=@th_id";
 
@@ -976,7 +979,7 @@ namespace Pos_Move_Butsaalt
             SqlCommand sqlc_trans = new SqlCommand(string.Empty, Conn);
             sqlc_trans.Transaction = trans;
 
-            sqlc_trans.CommandText = "delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where " + tMainTable + "_id=@th_id";
+            sqlc_trans.CommandText = "delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where " + tMainTable + "_id is null and CreatedUserID=@cPerson_id";
             sqlc_trans.Parameters.Add("@th_id", SqlDbType.NVarChar, 200).Value = full_id;
 
             sqlc_trans.Parameters.Add("@cPerson_id", SqlDbType.Int).Value = UserID;
@@ -1294,7 +1297,7 @@ namespace Pos_Move_Butsaalt
             if (MessageBox.Show("Мөрийг устга ?", "Асуулт", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                 return;
 
-            SqlCommand sqlc_trans = new SqlCommand("delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where num=@num and " + tMainTable + "_id=@th_id", Conn);
+            SqlCommand sqlc_trans = new SqlCommand("delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where num=@num and (" + tMainTable + "_id=@th_id or " + tMainTable + "_id is null)", Conn);
 
             sqlc_trans.Parameters.Add("@num", SqlDbType.Int).Value = temp_id;
             sqlc_trans.Parameters.Add("@th_id", SqlDbType.NVarChar, 200).Value = full_id;
@@ -1549,14 +1552,14 @@ namespace Pos_Move_Butsaalt
             if (!NULL.Contains(WarehouseSelector._GetColumnValue("is_batlah")))
                 canConfirm = Convert.ToBoolean(WarehouseSelector._GetColumnValue("is_batlah"));
 
-            btnSave.Enabled = isEditable && canEdit;
-            btnDeleteLine.Enabled = isEditable && canEdit;
-            btnAddLine.Enabled = isEditable && canEdit;
-            deleteMenuItem.Enabled = isEditable && canEdit;
+            btnSave.Enabled = isEditable && canEdit && !is_confirmed;
+            btnDeleteLine.Enabled = isEditable && canEdit && !is_confirmed;
+            btnAddLine.Enabled = isEditable && canEdit && !is_confirmed;
+            deleteMenuItem.Enabled = isEditable && canEdit && !is_confirmed;
             btnConfirm.Enabled = isBatlah && canConfirm;
             btnCopyPartner.Enabled = isEditable && canEdit;
             btnCopyCredit.Enabled = isEditable && canEdit;
-            btnReturnVat.Enabled = isEditable && canEdit;
+            btnReturnVat.Enabled = isEditable && canEdit && !is_confirmed;
         }
 
         /// <summary>

@@ -166,6 +166,9 @@ namespace Pos_Move_Butsaalt
         }
         private void PMain_Activated(object sender, EventArgs e)
         {
+            // The list loads on the first activation only; later reloads follow the form's own
+            // changes and the date range.
+            Activated -= PMain_Activated;
             // A document id passed by the caller gets focus after the first load.
             if (paramList != null && paramList.Length > 0 && !NULL.Contains(paramList[0]))
             {
@@ -328,6 +331,7 @@ namespace Pos_Move_Butsaalt
             catch (Exception ex)
             {
                 // On failure the method returns before IsDBChanged is set, so no reload happens.
+                command_deldet.Dispose();
                 SetOrShowErrMsg(StringTable.bt(-692824920) + ex.Message);
                 return;
 

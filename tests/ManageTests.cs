@@ -166,6 +166,11 @@ public class ManageTests
             s.Settle();
             Assert.Equal("Мөрийг устга ?", s.Messages.Last());
             Assert.Equal(1, m.gvGridLines.RowCount);
+            // A draft line of a new document.
+            m = LoadBill(s, "B0002", "Yes");
+            s.Reply("Yes");
+            Item(s, m, "btnDeleteLine");
+            Assert.Equal(1, m.gvGridLines.RowCount);
         }
     }
 
@@ -190,6 +195,10 @@ public class ManageTests
             Assert.Equal(DialogResult.OK, m.DialogResult);
             Assert.Equal("B0003", s.Scalar("SELECT bill_num FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 4"));
             Assert.Equal(2, Open(s, "4").gvGridLines.RowCount);
+            m = Open(s, "3");
+            Get<CalcEdit>(m, "calcCredit").Value = 1000;
+            Press(s, m, "btnSave");
+            Assert.Equal(12000m, Convert.ToDecimal(s.Scalar("SELECT TotalSum FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
         }
     }
 
@@ -206,10 +215,15 @@ public class ManageTests
             Assert.False(Get<SimpleButton>(m, "btnSave").Enabled);
             Assert.Equal(1, Get<GridView>(m, "gvAccMoveLines").RowCount);
             Assert.NotNull(s.Scalar("SELECT Posting_date FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3"));
+            Assert.Equal(2L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
             Press(s, m, "btnConfirm");
             Assert.False(m.is_confirmed);
             Assert.Equal(0, Get<GridView>(m, "gvAccMoveLines").RowCount);
             Assert.Equal("Баталжаагүй", s.Scalar("SELECT confirmed FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3"));
+            m = LoadBill(s, "B0001");
+            s.When<FChooseAccount>(f => Click(f, "Буцаалт хийх"));
+            Press(s, m, "btnConfirm");
+            Assert.Equal(1L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik WHERE th_Move_Butsaalt_id = 4")));
         }
     }
 
@@ -316,6 +330,9 @@ public class ManageTests
             Assert.False(m.deDateVATwriten.Enabled || Get<SimpleButton>(m, "btnCopyPartner").Enabled);
             m.chHasVAT.Checked = true;
             Assert.True(m.deDateVATwriten.Enabled && Get<SimpleButton>(m, "btnCopyPartner").Enabled);
+            Manage confirmed = Open(s, "1");
+            confirmed.WarehouseSelector._choosed_id = 2;
+            Assert.False(Get<SimpleButton>(confirmed, "btnSave").Enabled || Get<BarItem>(confirmed, "btnAddLine").Enabled || Get<SimpleButton>(confirmed, "btnReturnVat").Enabled);
         }
     }
 
@@ -341,15 +358,16 @@ public class ManageTests
     }
 
     [Fact]
-    public void CancelNeverSaved_DeletesTheUsersSameDayHeaders()
+    public void CancelNeverSaved_DeletesTheUsersSameDayDraftLinesOnly()
     {
         using (Session s = new Session())
         {
             s.Exec("UPDATE th_Move_Butsaalt_Portal_u_RenvoVik SET ModifiedDate = GETDATE() WHERE th_Move_Butsaalt_id = 3");
-            Manage m = Open(s);
+            Manage m = LoadBill(s, "B0002", "Yes");
             Get<SimpleButton>(m, "btnCancel").PerformClick();
             m.Close();
-            Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
+            Assert.Equal(1L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_RenvoVik WHERE th_Move_Butsaalt_id = 3")));
+            Assert.Equal(0L, Convert.ToInt64(s.Scalar("SELECT count(*) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik WHERE th_Move_Butsaalt_id IS NULL")));
         }
     }
 
@@ -362,6 +380,9 @@ public class ManageTests
             m.Show();
             s.Settle();
             Assert.Equal("3", m.full_id);
+            // The creator comes from the document, so its own user may change it (the question is answered No).
+            Item(s, m, "btnDeleteLine");
+            Assert.Equal("Мөрийг устга ?", s.Messages.Last());
             FormPlugin.ModuleAnswerForTests = (name, p) => new object[] { true };
             Item(s, m, "btnEditLine");
             m.Close();

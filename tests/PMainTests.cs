@@ -294,6 +294,11 @@ public class PMainTests
             s.Show();
             Assert.Equal("3", List(s).GetFocusedDataRow()["full_id"].ToString());
             Assert.Equal(new object[] { -1, false }, s.Main.resultList);
+            // Activated again (after another window): no reload, focus stays.
+            Focus(s, "1");
+            Call(s.Main, "OnActivated", EventArgs.Empty);
+            s.Settle();
+            Assert.Equal("1", List(s).GetFocusedDataRow()["full_id"].ToString());
         }
     }
 }

@@ -81,7 +81,7 @@ namespace SqlServerStandIn
 
         // Splits a batch into statements: at ';' outside parentheses, and where a new statement's first keyword
         // appears at parenthesis depth 0 (so "exec p @a=@x <newline> DELETE ..." gives two statements).
-        // CREATE PROCEDURE and CREATE VIEW take the rest of the batch, as in T-SQL.
+        // CREATE PROCEDURE, CREATE VIEW and CREATE TRIGGER take the rest of the batch, as in T-SQL.
         public static List<List<Tok>> Split(List<Tok> t, int a, int b)
         {
             var res = new List<List<Tok>>(); var cur = new List<Tok>();
@@ -106,7 +106,7 @@ namespace SqlServerStandIn
                 {
                     first = k.K == K.Word ? k.U : "?";
                     int j = Nx(t, i, b);
-                    rest = first == "CREATE" && j < b && (t[j].Is("PROC") || t[j].Is("PROCEDURE") || t[j].Is("VIEW"));
+                    rest = first == "CREATE" && j < b && (t[j].Is("PROC") || t[j].Is("PROCEDURE") || t[j].Is("VIEW") || t[j].Is("TRIGGER"));
                 }
                 if (k.IsOp("(")) depth++; else if (k.IsOp(")")) depth--;
                 cur.Add(k);
@@ -244,6 +244,8 @@ namespace SqlServerStandIn
 
         readonly IntPtr db;
         readonly Dictionary<string, Proc> procs = new Dictionary<string, Proc>(StringComparer.OrdinalIgnoreCase);
+        // AFTER INSERT triggers: the table's name and the trigger's body
+        readonly Dictionary<string, List<List<Tok>>> triggers = new Dictionary<string, List<List<Tok>>>(StringComparer.OrdinalIgnoreCase);
         public static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         public static Dictionary<string, object> NewEnv() => new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
@@ -393,6 +395,7 @@ namespace SqlServerStandIn
             var f = st[a]; int b = Lexer.Nx(st, a, st.Count);
             if (f.Is("EXEC")) ExecStmt(st, b, env, depth, sink);
             else if (f.Is("CREATE") && b < st.Count && (st[b].Is("PROC") || st[b].Is("PROCEDURE"))) DefineProc(st, Lexer.Nx(st, b, st.Count));
+            else if (f.Is("CREATE") && b < st.Count && st[b].Is("TRIGGER")) DefineTrigger(st, Lexer.Nx(st, b, st.Count));
             // a batch that starts with a procedure's name runs it (with the request's parameters when no arguments follow)
             else if (batchFirst && depth == 0 && f.K == K.Word && procs.ContainsKey(f.S)) ExecStmt(st, a, env, depth, sink);
             else Generic(st, a, env, depth, sink);
@@ -404,6 +407,9 @@ namespace SqlServerStandIn
             if (st[a].Is("CREATE"))   // CREATE TABLE: an IDENTITY key column becomes SQLite's autoincrementing rowid
                 sql = Regex.Replace(sql, @"\bint\s+IDENTITY\s*\(\s*1\s*,\s*1\s*\)\s+PRIMARY\s+KEY", "INTEGER PRIMARY KEY AUTOINCREMENT", RegexOptions.IgnoreCase);
             var rs = Run(sql, tr.Binds, out long changes, tr.SelectTypes());
+            int into = Lexer.Nx(st, a, st.Count);
+            if (st[a].Is("INSERT") && triggers.TryGetValue(Name(st, st[into].Is("INTO") ? Lexer.Nx(st, into, st.Count) : into), out var body))
+                foreach (var s in body) Stmt(s, NewEnv(), depth + 1, false, NullSink.I);
             if (rs != null) sink.Rows(rs, depth);
             else if (st[a].Is("INSERT")) sink.Count(changes, 0xC3, depth);
             else if (st[a].Is("DELETE")) sink.Count(changes, 0xC4, depth);
@@ -487,6 +493,15 @@ namespace SqlServerStandIn
             if (j >= n || !st[j].Is("AS")) throw new SqlErr("Incorrect syntax near '" + (j < n ? st[j].S : p.Name) + "': expected AS in procedure " + p.Name + ".");
             p.Body = Lexer.Split(st, Lexer.Nx(st, j, n), n);
             procs[p.Name] = p;
+        }
+
+        // CREATE TRIGGER name ON table AFTER INSERT AS body (the rest of the batch)
+        void DefineTrigger(List<Tok> st, int i)
+        {
+            int n = st.Count, on = Lexer.Nx(st, i, n), table = Lexer.Nx(st, on, n), after = Lexer.Nx(st, table, n), insert = Lexer.Nx(st, after, n), body = Lexer.Nx(st, insert, n);
+            if (body >= n || !st[on].Is("ON") || !st[after].Is("AFTER") || !st[insert].Is("INSERT") || !st[body].Is("AS"))
+                throw new SqlErr("Incorrect syntax in trigger " + Name(st, i) + ": expected ON table AFTER INSERT AS.");
+            triggers[Name(st, table)] = Lexer.Split(st, Lexer.Nx(st, body, n), n);
         }
     }
 
