@@ -221,8 +221,7 @@ GO
 
 -- Attaches the draft lines of a saved document: a header and its drafts share CreatedUserID and
 -- the exact CreatedDate (openedAt of the session). Also fills the number and the user
--- and cashier of the receipt. Run when a header is inserted, by the list and line procedures
--- and by posting.
+-- and cashier of the receipt. Run when a header is inserted.
 CREATE PROCEDURE sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik
 AS
 UPDATE th_Move_Butsaalt_Portal_u_1_u_RenvoVik
@@ -250,7 +249,6 @@ CREATE PROCEDURE s692824327
   @s692846517 int = 0, -- the user id
   @s692824355 bit = 1 -- include unposted documents
 AS
-exec sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik;
 SELECT CAST(h.th_Move_Butsaalt_id AS nvarchar) AS full_id,
        h.Butsaalt1Num, h.Butsaalt1DT, w.cWhareHouse_name, p.cPartner_name, h.bill_num, h.Notes,
        CAST(isnull((SELECT sum(l.TotalSum) FROM th_Move_Butsaalt_Portal_u_1_u_RenvoVik l WHERE l.th_Move_Butsaalt_id = h.th_Move_Butsaalt_id), 0) AS decimal(18,2)) AS total,
@@ -275,7 +273,6 @@ GO
 CREATE PROCEDURE s692842562
   @full_id nvarchar(200)
 AS
-exec sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik;
 SELECT l.num AS id, l.pos_bill_num, l.Notes, l.Dinero, l.AmountDiscount, l.TotalSum, l.Cost AS cost,
        l.AmountDiscount * (SELECT e.rate FROM EwsPri e WHERE e.EwsPri_id = 1) AS colEwsPri1,
        l.AmountDiscount * (SELECT e.rate FROM EwsPri e WHERE e.EwsPri_id = 2) AS colEwsPri2,
@@ -388,7 +385,6 @@ CREATE PROCEDURE fetch_sp_08_Select_Move_Butsaalt_u1_u_RenvoVik
   @cPerson_id int = NULL,
   @cWhareHouse_id int = NULL
 AS
-exec sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik;
 SELECT l.num AS id, l.pos_bill_num, l.Amount, w.cWhareHouse_name, l.Dinero, h.Posting_date AS confirmed_date,
        l.AmountDiscount, l.TotalSum,
        c.Price - l.AmountDiscount AS results_AmountDiscount, -- unit price difference
@@ -453,7 +449,6 @@ CREATE PROCEDURE sp_08_ConsumeVs99_1Butsaalt_sp_08_ConsumeVs99_1Butsaalt_u1_u_Re
   @th_Src_Code varchar(50) = NULL,
   @th_id nvarchar(50)
 AS
-exec sp_08_AttachDraftLines_Move_Butsaalt_u1_u_RenvoVik;
 INSERT INTO itm_Move_Butsaalt_Mongol_account_u_RenvoVik
        (th_Move_Butsaalt_id, account_id, cBranch_id, Amount, AmountKind, cPartner_id, Qty, Notes, Notes_2)
 SELECT h.th_Move_Butsaalt_id, @butsaalt_account_id, w.cBranch_id, h.TotalSum, 'Дт', h.partner_id,
