@@ -10,19 +10,19 @@ namespace Pos_Move_Butsaalt
         /// </summary>
         private void InitializeComponent()
         {
-            this.ii = new System.ComponentModel.Container();
-            this.barManager = new DevExpress.XtraBars.BarManager(this.ii);
+            this.components = new System.ComponentModel.Container();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.mainBar = new DevExpress.XtraBars.Bar();
-            this.lz = new DevExpress.XtraBars.Bar();
-            this.iu = new DevExpress.XtraBars.BarButtonItem();
-            this.iv = new DevExpress.XtraBars.BarButtonItem();
-            this.iw = new DevExpress.XtraBars.BarButtonItem();
-            this.iy = new DevExpress.XtraBars.BarEditItem();
-            this.ja = new DevExpress.XtraBars.BarEditItem();
-            this.kf = new DevExpress.XtraBars.BarCheckItem();
+            this.unorderedBar = new DevExpress.XtraBars.Bar();
+            this.btnCreate = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEdit = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDelete = new DevExpress.XtraBars.BarButtonItem();
+            this.txtFromDate = new DevExpress.XtraBars.BarEditItem();
+            this.txtToDate = new DevExpress.XtraBars.BarEditItem();
+            this.chkOwnOnly = new DevExpress.XtraBars.BarCheckItem();
             this.btnExport = new DevExpress.XtraBars.BarButtonItem();
-            this.ji = new DevExpress.XtraBars.BarEditItem();
-            this.jk = new DevExpress.XtraBars.BarEditItem();
+            this.txtUnorderedFromDate = new DevExpress.XtraBars.BarEditItem();
+            this.txtUnorderedToDate = new DevExpress.XtraBars.BarEditItem();
             this.btnSearch = new DevExpress.XtraBars.BarButtonItem();
             this.btnExportUnordered = new DevExpress.XtraBars.BarButtonItem();
             this.repositoryItemDate = new DevExpress.XtraEditors.Repository.RepositoryItemDateEdit();
@@ -35,21 +35,21 @@ namespace Pos_Move_Butsaalt
             this.unorderedTab = new DevExpress.XtraTab.XtraTabPage();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
             this.buttonPanel = new DevExpress.XtraEditors.PanelControl();
-            this.ka = new DevExpress.XtraEditors.SimpleButton();
-            this.kb = new DevExpress.XtraEditors.SimpleButton();
-            this.kq = new DevExpress.XtraEditors.SimpleButton();
-            this.kw = new DevExpress.XtraEditors.SimpleButton();
-            this.jy = new DevExpress.XtraGrid.GridControl();
-            this.ky = new DevExpress.XtraGrid.Views.Grid.GridView();
-            this.jo = new DevExpress.XtraGrid.GridControl();
-            this.jp = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
-            this.ke = new DevExpress.XtraGrid.GridControl();
-            this.mk = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
+            this.btnPrint = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCancelOrdered = new DevExpress.XtraEditors.SimpleButton();
+            this.btnCashSlip = new DevExpress.XtraEditors.SimpleButton();
+            this.btnOccupation = new DevExpress.XtraEditors.SimpleButton();
+            this.gcDocuments = new DevExpress.XtraGrid.GridControl();
+            this.gvDocuments = new DevExpress.XtraGrid.Views.Grid.GridView();
+            this.gcLines = new DevExpress.XtraGrid.GridControl();
+            this.gvLines = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
+            this.gcUnordered = new DevExpress.XtraGrid.GridControl();
+            this.gvUnordered = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
             this.bandLines = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
-            this.oe = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
+            this.bandLinePrices = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
             this.bandUnordered = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
-            this.os = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
-            this.gridContextMenu = new System.Windows.Forms.ContextMenuStrip(this.ii);
+            this.bandUnorderedPrices = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
+            this.gridContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.editMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.deleteMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colNum = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -66,7 +66,7 @@ namespace Pos_Move_Butsaalt
             this.colLineName = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colLineCnt = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colLineAmount = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
-            this.op = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
+            this.colLineCost = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colLineEwsPri1 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colLineEwsPri2 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colLineEwsPri3 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
@@ -74,40 +74,40 @@ namespace Pos_Move_Butsaalt
             this.colUnorderedName = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colUnorderedCnt = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colUnorderedAmount = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
-            this.ob = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
+            this.colUnorderedCost = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colUnorderedEwsPri1 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colUnorderedEwsPri2 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
             this.colUnorderedEwsPri3 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn();
-            this.nr = new System.Windows.Forms.Timer(this.ii);
+            this.loadTimer = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jy)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ky)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jo)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jp)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ke)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.mk)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcDocuments)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvDocuments)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcLines)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvLines)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcUnordered)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvUnordered)).BeginInit();
             this.SuspendLayout();
             // 
             // barManager
             // 
             this.barManager.Bars.AddRange(new DevExpress.XtraBars.Bar[] {
             this.mainBar,
-            this.lz});
+            this.unorderedBar});
             this.barManager.DockControls.Add(this.barDockTop);
             this.barManager.DockControls.Add(this.barDockBottom);
             this.barManager.DockControls.Add(this.barDockLeft);
             this.barManager.DockControls.Add(this.barDockRight);
             this.barManager.Form = this;
             this.barManager.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
-            this.iu,
-            this.iv,
-            this.iw,
-            this.iy,
-            this.ja,
-            this.kf,
+            this.btnCreate,
+            this.btnEdit,
+            this.btnDelete,
+            this.txtFromDate,
+            this.txtToDate,
+            this.chkOwnOnly,
             this.btnExport,
-            this.ji,
-            this.jk,
+            this.txtUnorderedFromDate,
+            this.txtUnorderedToDate,
             this.btnSearch,
             this.btnExportUnordered});
             this.barManager.MaxItemId = 11;
@@ -121,73 +121,73 @@ namespace Pos_Move_Butsaalt
             this.mainBar.DockRow = 0;
             this.mainBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.mainBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.iu),
-            new DevExpress.XtraBars.LinkPersistInfo(this.iv),
-            new DevExpress.XtraBars.LinkPersistInfo(this.iw),
-            new DevExpress.XtraBars.LinkPersistInfo(this.iy),
-            new DevExpress.XtraBars.LinkPersistInfo(this.ja),
-            new DevExpress.XtraBars.LinkPersistInfo(this.kf),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnCreate),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEdit),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDelete),
+            new DevExpress.XtraBars.LinkPersistInfo(this.txtFromDate),
+            new DevExpress.XtraBars.LinkPersistInfo(this.txtToDate),
+            new DevExpress.XtraBars.LinkPersistInfo(this.chkOwnOnly),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnExport)});
             this.mainBar.Text = "Main menu";
             // 
-            // lz
+            // unorderedBar
             // 
-            this.lz.BarName = "Unordered tonnage";
-            this.lz.DockCol = 0;
-            this.lz.DockRow = 1;
-            this.lz.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
-            this.lz.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.ji),
-            new DevExpress.XtraBars.LinkPersistInfo(this.jk),
+            this.unorderedBar.BarName = "Unordered tonnage";
+            this.unorderedBar.DockCol = 0;
+            this.unorderedBar.DockRow = 1;
+            this.unorderedBar.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+            this.unorderedBar.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.txtUnorderedFromDate),
+            new DevExpress.XtraBars.LinkPersistInfo(this.txtUnorderedToDate),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnSearch),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnExportUnordered)});
-            this.lz.Text = "Захиалгагүй тонн";
+            this.unorderedBar.Text = "Захиалгагүй тонн";
             // 
-            // iu
+            // btnCreate
             // 
-            this.iu.Caption = "Нэмэх";
-            this.iu.Id = 0;
-            this.iu.Name = "iu";
-            this.iu.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.createClick);
+            this.btnCreate.Caption = "Нэмэх";
+            this.btnCreate.Id = 0;
+            this.btnCreate.Name = "btnCreate";
+            this.btnCreate.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.createClick);
             // 
-            // iv
+            // btnEdit
             // 
-            this.iv.Caption = "Засах";
-            this.iv.Id = 1;
-            this.iv.Name = "iv";
-            this.iv.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.editClick);
+            this.btnEdit.Caption = "Засах";
+            this.btnEdit.Id = 1;
+            this.btnEdit.Name = "btnEdit";
+            this.btnEdit.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.editClick);
             // 
-            // iw
+            // btnDelete
             // 
-            this.iw.Caption = "Устгах";
-            this.iw.Id = 2;
-            this.iw.Name = "iw";
-            this.iw.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.deleteClick);
+            this.btnDelete.Caption = "Устгах";
+            this.btnDelete.Id = 2;
+            this.btnDelete.Name = "btnDelete";
+            this.btnDelete.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.deleteClick);
             // 
-            // iy
+            // txtFromDate
             // 
-            this.iy.Caption = "Эхлэх";
-            this.iy.Edit = this.repositoryItemDate;
-            this.iy.Width = 110;
-            this.iy.Id = 3;
-            this.iy.Name = "iy";
-            this.iy.HiddenEditor += new DevExpress.XtraBars.ItemClickEventHandler(this.txtFromDate_EditValueChanged);
+            this.txtFromDate.Caption = "Эхлэх";
+            this.txtFromDate.Edit = this.repositoryItemDate;
+            this.txtFromDate.Width = 110;
+            this.txtFromDate.Id = 3;
+            this.txtFromDate.Name = "txtFromDate";
+            this.txtFromDate.HiddenEditor += new DevExpress.XtraBars.ItemClickEventHandler(this.txtFromDate_EditValueChanged);
             // 
-            // ja
+            // txtToDate
             // 
-            this.ja.Caption = "Дуусах";
-            this.ja.Edit = this.repositoryItemDate;
-            this.ja.Width = 110;
-            this.ja.Id = 4;
-            this.ja.Name = "ja";
-            this.ja.HiddenEditor += new DevExpress.XtraBars.ItemClickEventHandler(this.txtDate_EditValueChanged);
+            this.txtToDate.Caption = "Дуусах";
+            this.txtToDate.Edit = this.repositoryItemDate;
+            this.txtToDate.Width = 110;
+            this.txtToDate.Id = 4;
+            this.txtToDate.Name = "txtToDate";
+            this.txtToDate.HiddenEditor += new DevExpress.XtraBars.ItemClickEventHandler(this.txtDate_EditValueChanged);
             // 
-            // kf
+            // chkOwnOnly
             // 
-            this.kf.Caption = "Өөрийн";
-            this.kf.Id = 5;
-            this.kf.Name = "kf";
-            this.kf.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.txtDate_EditValueChanged);
+            this.chkOwnOnly.Caption = "Өөрийн";
+            this.chkOwnOnly.Id = 5;
+            this.chkOwnOnly.Name = "chkOwnOnly";
+            this.chkOwnOnly.CheckedChanged += new DevExpress.XtraBars.ItemClickEventHandler(this.txtDate_EditValueChanged);
             // 
             // btnExport
             // 
@@ -196,21 +196,21 @@ namespace Pos_Move_Butsaalt
             this.btnExport.Name = "btnExport";
             this.btnExport.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btn_Export2Excel_ItemClick);
             // 
-            // ji
+            // txtUnorderedFromDate
             // 
-            this.ji.Caption = "Эхлэх";
-            this.ji.Edit = this.repositoryItemDate;
-            this.ji.Width = 110;
-            this.ji.Id = 7;
-            this.ji.Name = "ji";
+            this.txtUnorderedFromDate.Caption = "Эхлэх";
+            this.txtUnorderedFromDate.Edit = this.repositoryItemDate;
+            this.txtUnorderedFromDate.Width = 110;
+            this.txtUnorderedFromDate.Id = 7;
+            this.txtUnorderedFromDate.Name = "txtUnorderedFromDate";
             // 
-            // jk
+            // txtUnorderedToDate
             // 
-            this.jk.Caption = "Дуусах";
-            this.jk.Edit = this.repositoryItemDate;
-            this.jk.Width = 110;
-            this.jk.Id = 8;
-            this.jk.Name = "jk";
+            this.txtUnorderedToDate.Caption = "Дуусах";
+            this.txtUnorderedToDate.Edit = this.repositoryItemDate;
+            this.txtUnorderedToDate.Width = 110;
+            this.txtUnorderedToDate.Id = 8;
+            this.txtUnorderedToDate.Name = "txtUnorderedToDate";
             // 
             // btnSearch
             // 
@@ -280,7 +280,7 @@ namespace Pos_Move_Butsaalt
             // 
             // unorderedTab
             // 
-            this.unorderedTab.Controls.Add(this.ke);
+            this.unorderedTab.Controls.Add(this.gcUnordered);
             this.unorderedTab.Name = "unorderedTab";
             this.unorderedTab.Text = "Захиалгагүй тонн";
             // 
@@ -289,70 +289,70 @@ namespace Pos_Move_Butsaalt
             this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer.Name = "splitContainer";
             this.splitContainer.Orientation = System.Windows.Forms.Orientation.Horizontal;
-            this.splitContainer.Panel1.Controls.Add(this.jy);
-            this.splitContainer.Panel2.Controls.Add(this.jo);
+            this.splitContainer.Panel1.Controls.Add(this.gcDocuments);
+            this.splitContainer.Panel2.Controls.Add(this.gcLines);
             this.splitContainer.Size = new System.Drawing.Size(978, 446);
             this.splitContainer.SplitterDistance = 280;
             this.splitContainer.TabIndex = 0;
             // 
             // buttonPanel
             // 
-            this.buttonPanel.Controls.Add(this.ka);
-            this.buttonPanel.Controls.Add(this.kq);
-            this.buttonPanel.Controls.Add(this.kb);
-            this.buttonPanel.Controls.Add(this.kw);
+            this.buttonPanel.Controls.Add(this.btnPrint);
+            this.buttonPanel.Controls.Add(this.btnCashSlip);
+            this.buttonPanel.Controls.Add(this.btnCancelOrdered);
+            this.buttonPanel.Controls.Add(this.btnOccupation);
             this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.buttonPanel.Name = "buttonPanel";
             this.buttonPanel.Size = new System.Drawing.Size(978, 36);
             this.buttonPanel.TabIndex = 1;
             // 
-            // ka
+            // btnPrint
             // 
-            this.ka.Location = new System.Drawing.Point(6, 6);
-            this.ka.Name = "ka";
-            this.ka.Size = new System.Drawing.Size(124, 23);
-            this.ka.TabIndex = 0;
-            this.ka.Text = "Хэвлэх";
-            this.ka.Click += new System.EventHandler(this.printClick);
+            this.btnPrint.Location = new System.Drawing.Point(6, 6);
+            this.btnPrint.Name = "btnPrint";
+            this.btnPrint.Size = new System.Drawing.Size(124, 23);
+            this.btnPrint.TabIndex = 0;
+            this.btnPrint.Text = "Хэвлэх";
+            this.btnPrint.Click += new System.EventHandler(this.printClick);
             // 
-            // kq
+            // btnCashSlip
             // 
-            this.kq.Location = new System.Drawing.Point(136, 6);
-            this.kq.Name = "kq";
-            this.kq.Size = new System.Drawing.Size(124, 23);
-            this.kq.TabIndex = 1;
-            this.kq.Text = "Кассын баримт";
-            this.kq.Click += new System.EventHandler(this.http_cashClick);
+            this.btnCashSlip.Location = new System.Drawing.Point(136, 6);
+            this.btnCashSlip.Name = "btnCashSlip";
+            this.btnCashSlip.Size = new System.Drawing.Size(124, 23);
+            this.btnCashSlip.TabIndex = 1;
+            this.btnCashSlip.Text = "Кассын баримт";
+            this.btnCashSlip.Click += new System.EventHandler(this.http_cashClick);
             // 
-            // kb
+            // btnCancelOrdered
             // 
-            this.kb.Location = new System.Drawing.Point(266, 6);
-            this.kb.Name = "kb";
-            this.kb.Size = new System.Drawing.Size(124, 23);
-            this.kb.TabIndex = 2;
-            this.kb.Text = "Захиалга цуцлах";
-            this.kb.Click += new System.EventHandler(this.delete_orderedClick);
+            this.btnCancelOrdered.Location = new System.Drawing.Point(266, 6);
+            this.btnCancelOrdered.Name = "btnCancelOrdered";
+            this.btnCancelOrdered.Size = new System.Drawing.Size(124, 23);
+            this.btnCancelOrdered.TabIndex = 2;
+            this.btnCancelOrdered.Text = "Захиалга цуцлах";
+            this.btnCancelOrdered.Click += new System.EventHandler(this.delete_orderedClick);
             // 
-            // kw
+            // btnOccupation
             // 
-            this.kw.Location = new System.Drawing.Point(396, 6);
-            this.kw.Name = "kw";
-            this.kw.Size = new System.Drawing.Size(124, 23);
-            this.kw.TabIndex = 3;
-            this.kw.Text = "Өргөөлөх";
-            this.kw.Click += new System.EventHandler(this.occupationClick);
+            this.btnOccupation.Location = new System.Drawing.Point(396, 6);
+            this.btnOccupation.Name = "btnOccupation";
+            this.btnOccupation.Size = new System.Drawing.Size(124, 23);
+            this.btnOccupation.TabIndex = 3;
+            this.btnOccupation.Text = "Өргөөлөх";
+            this.btnOccupation.Click += new System.EventHandler(this.occupationClick);
             // 
-            // jy
+            // gcDocuments
             // 
-            this.jy.ContextMenuStrip = this.gridContextMenu;
-            this.jy.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.jy.MainView = this.ky;
-            this.jy.MenuManager = this.barManager;
-            this.jy.Name = "jy";
-            this.jy.TabIndex = 0;
-            this.jy.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
-            this.ky});
-            this.jy.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.gridView1_MouseDoubleClick);
+            this.gcDocuments.ContextMenuStrip = this.gridContextMenu;
+            this.gcDocuments.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gcDocuments.MainView = this.gvDocuments;
+            this.gcDocuments.MenuManager = this.barManager;
+            this.gcDocuments.Name = "gcDocuments";
+            this.gcDocuments.TabIndex = 0;
+            this.gcDocuments.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gvDocuments});
+            this.gcDocuments.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.gcDocuments_MouseDoubleClick);
             // 
             // gridContextMenu
             // 
@@ -365,7 +365,7 @@ namespace Pos_Move_Butsaalt
             // 
             this.editMenuItem.Name = "editMenuItem";
             this.editMenuItem.Text = "Засах";
-            this.editMenuItem.Click += new System.EventHandler(this.refreshClick);
+            this.editMenuItem.Click += new System.EventHandler(this.editClick);
             // 
             // deleteMenuItem
             // 
@@ -373,9 +373,9 @@ namespace Pos_Move_Butsaalt
             this.deleteMenuItem.Text = "Устгах";
             this.deleteMenuItem.Click += new System.EventHandler(this.deleteClick);
             // 
-            // ky
+            // gvDocuments
             // 
-            this.ky.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
+            this.gvDocuments.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
             this.colNum,
             this.colDate,
             this.colWarehouse,
@@ -386,12 +386,12 @@ namespace Pos_Move_Butsaalt
             this.colTonnage,
             this.colOrdered,
             this.colNotes});
-            this.ky.GridControl = this.jy;
-            this.ky.Name = "ky";
-            this.ky.OptionsBehavior.Editable = false;
-            this.ky.OptionsView.ShowFooter = true;
-            this.ky.OptionsView.ShowGroupPanel = false;
-            this.ky.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.gridView1_FocusedRowChanged);
+            this.gvDocuments.GridControl = this.gcDocuments;
+            this.gvDocuments.Name = "gvDocuments";
+            this.gvDocuments.OptionsBehavior.Editable = false;
+            this.gvDocuments.OptionsView.ShowFooter = true;
+            this.gvDocuments.OptionsView.ShowGroupPanel = false;
+            this.gvDocuments.FocusedRowChanged += new DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventHandler(this.gvDocuments_FocusedRowChanged);
             // 
             // colNum
             // 
@@ -493,35 +493,35 @@ namespace Pos_Move_Butsaalt
             this.colNotes.VisibleIndex = 9;
             this.colNotes.Width = 150;
             // 
-            // jo
+            // gcLines
             // 
-            this.jo.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.jo.MainView = this.jp;
-            this.jo.MenuManager = this.barManager;
-            this.jo.Name = "jo";
-            this.jo.TabIndex = 0;
-            this.jo.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
-            this.jp});
+            this.gcLines.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gcLines.MainView = this.gvLines;
+            this.gcLines.MenuManager = this.barManager;
+            this.gcLines.Name = "gcLines";
+            this.gcLines.TabIndex = 0;
+            this.gcLines.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gvLines});
             // 
-            // jp
+            // gvLines
             // 
-            this.jp.Bands.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.GridBand[] {
+            this.gvLines.Bands.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.GridBand[] {
             this.bandLines,
-            this.oe});
-            this.jp.Columns.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn[] {
+            this.bandLinePrices});
+            this.gvLines.Columns.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn[] {
             this.colLineCode,
             this.colLineName,
             this.colLineCnt,
             this.colLineAmount,
-            this.op,
+            this.colLineCost,
             this.colLineEwsPri1,
             this.colLineEwsPri2,
             this.colLineEwsPri3});
-            this.jp.GridControl = this.jo;
-            this.jp.Name = "jp";
-            this.jp.OptionsBehavior.Editable = false;
-            this.jp.OptionsView.ShowFooter = true;
-            this.jp.OptionsView.ShowGroupPanel = false;
+            this.gvLines.GridControl = this.gcLines;
+            this.gvLines.Name = "gvLines";
+            this.gvLines.OptionsBehavior.Editable = false;
+            this.gvLines.OptionsView.ShowFooter = true;
+            this.gvLines.OptionsView.ShowGroupPanel = false;
             // 
             // bandLines
             // 
@@ -530,18 +530,18 @@ namespace Pos_Move_Butsaalt
             this.bandLines.Columns.Add(this.colLineName);
             this.bandLines.Columns.Add(this.colLineCnt);
             this.bandLines.Columns.Add(this.colLineAmount);
-            this.bandLines.Columns.Add(this.op);
+            this.bandLines.Columns.Add(this.colLineCost);
             this.bandLines.Name = "bandLines";
             this.bandLines.VisibleIndex = 0;
             // 
-            // oe
+            // bandLinePrices
             // 
-            this.oe.Caption = "Үнэ";
-            this.oe.Columns.Add(this.colLineEwsPri1);
-            this.oe.Columns.Add(this.colLineEwsPri2);
-            this.oe.Columns.Add(this.colLineEwsPri3);
-            this.oe.Name = "oe";
-            this.oe.VisibleIndex = 1;
+            this.bandLinePrices.Caption = "Үнэ";
+            this.bandLinePrices.Columns.Add(this.colLineEwsPri1);
+            this.bandLinePrices.Columns.Add(this.colLineEwsPri2);
+            this.bandLinePrices.Columns.Add(this.colLineEwsPri3);
+            this.bandLinePrices.Name = "bandLinePrices";
+            this.bandLinePrices.VisibleIndex = 1;
             // 
             // colLineCode
             // 
@@ -583,16 +583,16 @@ namespace Pos_Move_Butsaalt
             this.colLineAmount.VisibleIndex = 3;
             this.colLineAmount.Width = 90;
             // 
-            // op
+            // colLineCost
             // 
-            this.op.Caption = "Өртөг";
-            this.op.FieldName = "cost";
-            this.op.Name = "op";
-            this.op.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
+            this.colLineCost.Caption = "Өртөг";
+            this.colLineCost.FieldName = "cost";
+            this.colLineCost.Name = "colLineCost";
+            this.colLineCost.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
             new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "cost", "{0:n2}")});
-            this.op.Visible = true;
-            this.op.VisibleIndex = 4;
-            this.op.Width = 90;
+            this.colLineCost.Visible = true;
+            this.colLineCost.VisibleIndex = 4;
+            this.colLineCost.Width = 90;
             // 
             // colLineEwsPri1
             // 
@@ -621,35 +621,35 @@ namespace Pos_Move_Butsaalt
             this.colLineEwsPri3.VisibleIndex = 2;
             this.colLineEwsPri3.Width = 90;
             // 
-            // ke
+            // gcUnordered
             // 
-            this.ke.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.ke.MainView = this.mk;
-            this.ke.MenuManager = this.barManager;
-            this.ke.Name = "ke";
-            this.ke.TabIndex = 0;
-            this.ke.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
-            this.mk});
+            this.gcUnordered.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gcUnordered.MainView = this.gvUnordered;
+            this.gcUnordered.MenuManager = this.barManager;
+            this.gcUnordered.Name = "gcUnordered";
+            this.gcUnordered.TabIndex = 0;
+            this.gcUnordered.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
+            this.gvUnordered});
             // 
-            // mk
+            // gvUnordered
             // 
-            this.mk.Bands.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.GridBand[] {
+            this.gvUnordered.Bands.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.GridBand[] {
             this.bandUnordered,
-            this.os});
-            this.mk.Columns.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn[] {
+            this.bandUnorderedPrices});
+            this.gvUnordered.Columns.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn[] {
             this.colUnorderedCode,
             this.colUnorderedName,
             this.colUnorderedCnt,
             this.colUnorderedAmount,
-            this.ob,
+            this.colUnorderedCost,
             this.colUnorderedEwsPri1,
             this.colUnorderedEwsPri2,
             this.colUnorderedEwsPri3});
-            this.mk.GridControl = this.ke;
-            this.mk.Name = "mk";
-            this.mk.OptionsBehavior.Editable = false;
-            this.mk.OptionsView.ShowFooter = true;
-            this.mk.OptionsView.ShowGroupPanel = false;
+            this.gvUnordered.GridControl = this.gcUnordered;
+            this.gvUnordered.Name = "gvUnordered";
+            this.gvUnordered.OptionsBehavior.Editable = false;
+            this.gvUnordered.OptionsView.ShowFooter = true;
+            this.gvUnordered.OptionsView.ShowGroupPanel = false;
             // 
             // bandUnordered
             // 
@@ -658,18 +658,18 @@ namespace Pos_Move_Butsaalt
             this.bandUnordered.Columns.Add(this.colUnorderedName);
             this.bandUnordered.Columns.Add(this.colUnorderedCnt);
             this.bandUnordered.Columns.Add(this.colUnorderedAmount);
-            this.bandUnordered.Columns.Add(this.ob);
+            this.bandUnordered.Columns.Add(this.colUnorderedCost);
             this.bandUnordered.Name = "bandUnordered";
             this.bandUnordered.VisibleIndex = 0;
             // 
-            // os
+            // bandUnorderedPrices
             // 
-            this.os.Caption = "Үнэ";
-            this.os.Columns.Add(this.colUnorderedEwsPri1);
-            this.os.Columns.Add(this.colUnorderedEwsPri2);
-            this.os.Columns.Add(this.colUnorderedEwsPri3);
-            this.os.Name = "os";
-            this.os.VisibleIndex = 1;
+            this.bandUnorderedPrices.Caption = "Үнэ";
+            this.bandUnorderedPrices.Columns.Add(this.colUnorderedEwsPri1);
+            this.bandUnorderedPrices.Columns.Add(this.colUnorderedEwsPri2);
+            this.bandUnorderedPrices.Columns.Add(this.colUnorderedEwsPri3);
+            this.bandUnorderedPrices.Name = "bandUnorderedPrices";
+            this.bandUnorderedPrices.VisibleIndex = 1;
             // 
             // colUnorderedCode
             // 
@@ -711,16 +711,16 @@ namespace Pos_Move_Butsaalt
             this.colUnorderedAmount.VisibleIndex = 3;
             this.colUnorderedAmount.Width = 90;
             // 
-            // ob
+            // colUnorderedCost
             // 
-            this.ob.Caption = "Өртөг";
-            this.ob.FieldName = "cost";
-            this.ob.Name = "ob";
-            this.ob.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
+            this.colUnorderedCost.Caption = "Өртөг";
+            this.colUnorderedCost.FieldName = "cost";
+            this.colUnorderedCost.Name = "colUnorderedCost";
+            this.colUnorderedCost.Summary.AddRange(new DevExpress.XtraGrid.GridSummaryItem[] {
             new DevExpress.XtraGrid.GridColumnSummaryItem(DevExpress.Data.SummaryItemType.Sum, "cost", "{0:n2}")});
-            this.ob.Visible = true;
-            this.ob.VisibleIndex = 4;
-            this.ob.Width = 90;
+            this.colUnorderedCost.Visible = true;
+            this.colUnorderedCost.VisibleIndex = 4;
+            this.colUnorderedCost.Width = 90;
             // 
             // colUnorderedEwsPri1
             // 
@@ -749,10 +749,10 @@ namespace Pos_Move_Butsaalt
             this.colUnorderedEwsPri3.VisibleIndex = 2;
             this.colUnorderedEwsPri3.Width = 90;
             // 
-            // nr
+            // loadTimer
             // 
-            this.nr.Interval = 50;
-            this.nr.Tick += new System.EventHandler(this.tim2_Tick);
+            this.loadTimer.Interval = 50;
+            this.loadTimer.Tick += new System.EventHandler(this.loadTimer_Tick);
             // 
             // PMain
             // 
@@ -771,31 +771,31 @@ namespace Pos_Move_Butsaalt
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PMain_FormClosed);
             this.Load += new System.EventHandler(this.fillDefaultElements);
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jy)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ky)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jo)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.jp)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.ke)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.mk)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcDocuments)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvDocuments)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcLines)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvLines)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gcUnordered)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvUnordered)).EndInit();
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private System.ComponentModel.IContainer ii;
+        private System.ComponentModel.IContainer components;
         private DevExpress.XtraBars.BarManager barManager;
         private DevExpress.XtraBars.Bar mainBar;
-        private DevExpress.XtraBars.Bar lz;
-        private DevExpress.XtraBars.BarButtonItem iu;
-        private DevExpress.XtraBars.BarButtonItem iv;
-        private DevExpress.XtraBars.BarButtonItem iw;
-        private DevExpress.XtraBars.BarEditItem iy;
-        private DevExpress.XtraBars.BarEditItem ja;
-        private DevExpress.XtraBars.BarCheckItem kf;
+        private DevExpress.XtraBars.Bar unorderedBar;
+        private DevExpress.XtraBars.BarButtonItem btnCreate;
+        private DevExpress.XtraBars.BarButtonItem btnEdit;
+        private DevExpress.XtraBars.BarButtonItem btnDelete;
+        private DevExpress.XtraBars.BarEditItem txtFromDate;
+        private DevExpress.XtraBars.BarEditItem txtToDate;
+        private DevExpress.XtraBars.BarCheckItem chkOwnOnly;
         private DevExpress.XtraBars.BarButtonItem btnExport;
-        private DevExpress.XtraBars.BarEditItem ji;
-        private DevExpress.XtraBars.BarEditItem jk;
+        private DevExpress.XtraBars.BarEditItem txtUnorderedFromDate;
+        private DevExpress.XtraBars.BarEditItem txtUnorderedToDate;
         private DevExpress.XtraBars.BarButtonItem btnSearch;
         private DevExpress.XtraBars.BarButtonItem btnExportUnordered;
         private DevExpress.XtraEditors.Repository.RepositoryItemDateEdit repositoryItemDate;
@@ -808,20 +808,20 @@ namespace Pos_Move_Butsaalt
         private DevExpress.XtraTab.XtraTabPage unorderedTab;
         private System.Windows.Forms.SplitContainer splitContainer;
         private DevExpress.XtraEditors.PanelControl buttonPanel;
-        private DevExpress.XtraEditors.SimpleButton ka;
-        private DevExpress.XtraEditors.SimpleButton kb;
-        private DevExpress.XtraEditors.SimpleButton kq;
-        private DevExpress.XtraEditors.SimpleButton kw;
-        private DevExpress.XtraGrid.GridControl jy;
-        private DevExpress.XtraGrid.Views.Grid.GridView ky;
-        private DevExpress.XtraGrid.GridControl jo;
-        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView jp;
-        private DevExpress.XtraGrid.GridControl ke;
-        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView mk;
+        private DevExpress.XtraEditors.SimpleButton btnPrint;
+        private DevExpress.XtraEditors.SimpleButton btnCancelOrdered;
+        private DevExpress.XtraEditors.SimpleButton btnCashSlip;
+        private DevExpress.XtraEditors.SimpleButton btnOccupation;
+        private DevExpress.XtraGrid.GridControl gcDocuments;
+        private DevExpress.XtraGrid.Views.Grid.GridView gvDocuments;
+        private DevExpress.XtraGrid.GridControl gcLines;
+        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView gvLines;
+        private DevExpress.XtraGrid.GridControl gcUnordered;
+        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridView gvUnordered;
         private DevExpress.XtraGrid.Views.BandedGrid.GridBand bandLines;
-        private DevExpress.XtraGrid.Views.BandedGrid.GridBand oe;
+        private DevExpress.XtraGrid.Views.BandedGrid.GridBand bandLinePrices;
         private DevExpress.XtraGrid.Views.BandedGrid.GridBand bandUnordered;
-        private DevExpress.XtraGrid.Views.BandedGrid.GridBand os;
+        private DevExpress.XtraGrid.Views.BandedGrid.GridBand bandUnorderedPrices;
         private System.Windows.Forms.ContextMenuStrip gridContextMenu;
         private System.Windows.Forms.ToolStripMenuItem editMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deleteMenuItem;
@@ -839,7 +839,7 @@ namespace Pos_Move_Butsaalt
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineName;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineCnt;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineAmount;
-        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn op;
+        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineCost;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineEwsPri1;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineEwsPri2;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colLineEwsPri3;
@@ -847,10 +847,10 @@ namespace Pos_Move_Butsaalt
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedName;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedCnt;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedAmount;
-        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn ob;
+        private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedCost;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedEwsPri1;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedEwsPri2;
         private DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn colUnorderedEwsPri3;
-        private System.Windows.Forms.Timer nr;
+        private System.Windows.Forms.Timer loadTimer;
     }
 }

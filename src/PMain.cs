@@ -9,14 +9,15 @@ namespace Pos_Move_Butsaalt
         System.Data.DataSet dataSet = new System.Data.DataSet();
         // Table names in dataSet: the document list, the focused document's lines and the
         // unordered tonnage.
-        string ib = "th_Move_Butsaalt";
-        string ic = "th_Move_Butsaalt_lines";
-        string id = "unorderedTonn";
-        // ie: focused row handle saved before a reload; ig: set once LoadMainData has filled the
-        // list; ih: full_id of the document to focus after the next reload.
-        int ie = -1;
-        bool ig = false;
-        string ih = string.Empty;
+        string documentsTable = "th_Move_Butsaalt";
+        string linesTable = "th_Move_Butsaalt_lines";
+        string unorderedTable = "unorderedTonn";
+        // savedRowHandle: focused row handle saved before a reload; isMainDataLoaded: set once
+        // LoadMainData has filled the list; focusFullId: full_id of the document to focus after
+        // the next reload.
+        int savedRowHandle = -1;
+        bool isMainDataLoaded = false;
+        string focusFullId = string.Empty;
 
         public PMain()
         {
@@ -26,57 +27,57 @@ namespace Pos_Move_Butsaalt
         void FillButtonStatus()
         {
             // With no focused row only create stays available, and only if the user may edit.
-            if (ky.FocusedRowHandle < 0)
+            if (gvDocuments.FocusedRowHandle < 0)
             {
-                iu.Enabled = isEditable;
-                iv.Enabled = false;
-                iw.Enabled = false;
-                ka.Enabled = false;
-                kb.Enabled = false;
+                btnCreate.Enabled = isEditable;
+                btnEdit.Enabled = false;
+                btnDelete.Enabled = false;
+                btnPrint.Enabled = false;
+                btnCancelOrdered.Enabled = false;
                 return;
             }
 
             // A missing or null value counts as not allowed.
             bool is_row_allowed = false;
-            if (!NULL.Contains(ky.GetFocusedDataRow()[StringTable.bt(-692830143)]))
+            if (!NULL.Contains(gvDocuments.GetFocusedDataRow()[StringTable.bt(-692830143)]))
             {
-                is_row_allowed = Convert.ToBoolean(ky.GetFocusedDataRow()[StringTable.bt(-692830143)]);
+                is_row_allowed = Convert.ToBoolean(gvDocuments.GetFocusedDataRow()[StringTable.bt(-692830143)]);
             }
 
             // An empty Posting_date marks the document as unposted, and only then can it be
-            // changed. Once posted, only iv and ka stay on.
-            if (ky.GetFocusedDataRow()["Posting_date"].ToString().Length == 0)
+            // changed. Once posted, only btnEdit and btnPrint stay on.
+            if (gvDocuments.GetFocusedDataRow()["Posting_date"].ToString().Length == 0)
             {
-                iu.Enabled = isEditable;
-                iv.Enabled = true;
-                iw.Enabled = isEditable && is_row_allowed;
-                ka.Enabled = true;
-                kb.Enabled = isEditable && is_row_allowed;
-                // Rows whose tonnage type is "кг" never get iw or kb, even for a user who may
-                // edit.
-                if (ky.GetFocusedDataRow()["client_tonnage_type"].ToString().ToLower() == "кг")
+                btnCreate.Enabled = isEditable;
+                btnEdit.Enabled = true;
+                btnDelete.Enabled = isEditable && is_row_allowed;
+                btnPrint.Enabled = true;
+                btnCancelOrdered.Enabled = isEditable && is_row_allowed;
+                // Rows whose tonnage type is "кг" never get btnDelete or btnCancelOrdered, even for
+                // a user who may edit.
+                if (gvDocuments.GetFocusedDataRow()["client_tonnage_type"].ToString().ToLower() == "кг")
                 {
-                    iw.Enabled = false;
-                    kb.Enabled = false;
+                    btnDelete.Enabled = false;
+                    btnCancelOrdered.Enabled = false;
                 }
             }
             else
             {
-                iu.Enabled = false;
-                iv.Enabled = true;
-                iw.Enabled = false;
-                ka.Enabled = true;
-                kb.Enabled = false;
+                btnCreate.Enabled = false;
+                btnEdit.Enabled = true;
+                btnDelete.Enabled = false;
+                btnPrint.Enabled = true;
+                btnCancelOrdered.Enabled = false;
             }
         }
         void fillAll()
         {
             // Remember the focused row so the same position can be restored after the reload.
-            ie = ky.FocusedRowHandle;
-            // Clear ig before starting the timer so a tick cannot rebind the previous result while
-            // the new load is still running.
-            ig = false;
-            nr.Start();
+            savedRowHandle = gvDocuments.FocusedRowHandle;
+            // Clear isMainDataLoaded before starting the timer so a tick cannot rebind the previous
+            // result while the new load is still running.
+            isMainDataLoaded = false;
+            loadTimer.Start();
             ShowLoading(new PluginInterface.FLoadingForm.TheProcess(LoadMainData));
         }
         void LoadMainData()
@@ -87,15 +88,15 @@ namespace Pos_Move_Butsaalt
                 // procedure.
                 DBRes.Params.Clear();
             }
-            DBRes.AddParam(new SqlParameter("@fromdate", System.Data.SqlDbType.DateTime)).Value = iy.EditValue;
-            DBRes.AddParam(new SqlParameter("@todate", System.Data.SqlDbType.DateTime)).Value = ja.EditValue;
-            DBRes.AddParam(new SqlParameter(StringTable.bt(-692824376), System.Data.SqlDbType.Bit)).Value = kf.Checked;
+            DBRes.AddParam(new SqlParameter("@fromdate", System.Data.SqlDbType.DateTime)).Value = txtFromDate.EditValue;
+            DBRes.AddParam(new SqlParameter("@todate", System.Data.SqlDbType.DateTime)).Value = txtToDate.EditValue;
+            DBRes.AddParam(new SqlParameter(StringTable.bt(-692824376), System.Data.SqlDbType.Bit)).Value = chkOwnOnly.Checked;
             DBRes.AddParam(new SqlParameter(StringTable.bt(-692846517), System.Data.SqlDbType.Int)).Value = UserID;
             DBRes.AddParam(new SqlParameter(StringTable.bt(-692824355), System.Data.SqlDbType.Bit)).Value = true;
-            // Only fills the table. Binding happens in tim2_Tick because this runs inside
+            // Only fills the table. Binding happens in loadTimer_Tick because this runs inside
             // ShowLoading.
-            DBRes.Fill(dataSet, StringTable.bt(-692824327), ib, System.Data.CommandType.StoredProcedure);
-            ig = true;
+            DBRes.Fill(dataSet, StringTable.bt(-692824327), documentsTable, System.Data.CommandType.StoredProcedure);
+            isMainDataLoaded = true;
         }
         void FillGrid2()
         {
@@ -104,27 +105,27 @@ namespace Pos_Move_Butsaalt
             {
                 // With no focused row the id stays empty, so the detail grid loads with no rows
                 // instead of throwing.
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
                 full_id = string.Empty;
             }
 
-            int focusedHandle = jp.FocusedRowHandle;
+            int focusedHandle = gvLines.FocusedRowHandle;
             DBRes.AddParam(new SqlParameter("@full_id", System.Data.SqlDbType.NVarChar, 200)).Value = full_id;
-            DBRes.Fill(dataSet, StringTable.bt(-692842562), ic, System.Data.CommandType.StoredProcedure);
-            jo.DataSource = dataSet.Tables[ic];
-            if (jp.RowCount > 0)
+            DBRes.Fill(dataSet, StringTable.bt(-692842562), linesTable, System.Data.CommandType.StoredProcedure);
+            gcLines.DataSource = dataSet.Tables[linesTable];
+            if (gvLines.RowCount > 0)
             {
                 // Keep the detail grid's focus at the same handle, clamped to its new last row.
-                if (jp.RowCount > focusedHandle)
+                if (gvLines.RowCount > focusedHandle)
                 {
-                    jp.FocusedRowHandle = focusedHandle;
+                    gvLines.FocusedRowHandle = focusedHandle;
                 }
                 else
                 {
-                    jp.FocusedRowHandle = jp.RowCount - 1;
+                    gvLines.FocusedRowHandle = gvLines.RowCount - 1;
                 }
             }
         }
@@ -133,26 +134,26 @@ namespace Pos_Move_Butsaalt
         {
             // Permission flags must be set before the checks on is_can_see_cost below.
             base.SetPermissionVars();
-            ja.EditValue = DateTime.Now;
+            txtToDate.EditValue = DateTime.Now;
             // The default range runs from one month ago to now.
-            iy.EditValue = Convert.ToDateTime(ja.EditValue).AddMonths(-1);
+            txtFromDate.EditValue = Convert.ToDateTime(txtToDate.EditValue).AddMonths(-1);
 
             // The second date range starts out equal to the main one.
-            ji.EditValue = iy.EditValue;
-            jk.EditValue = ja.EditValue;
+            txtUnorderedFromDate.EditValue = txtFromDate.EditValue;
+            txtUnorderedToDate.EditValue = txtToDate.EditValue;
 
             if (!is_can_see_cost)
             {
-                ky.Columns["cost"].Visible = false;
-                op.Visible = false;
-                ob.Visible = false;
-                kq.Enabled = false;
+                gvDocuments.Columns["cost"].Visible = false;
+                colLineCost.Visible = false;
+                colUnorderedCost.Visible = false;
+                btnCashSlip.Enabled = false;
             }
 
             if (!DefaultSettings.is_OF_DB)
             {
-                kw.Visible = false;
-                lz.Visible = false;
+                btnOccupation.Visible = false;
+                unorderedBar.Visible = false;
             }
 
             if (paramList != null && paramList.Length > 0)
@@ -172,7 +173,7 @@ namespace Pos_Move_Butsaalt
             // A document id passed by the caller gets focus after the first load.
             if (paramList != null && paramList.Length > 0 && !NULL.Contains(paramList[0]))
             {
-                ih = paramList[0].ToString();
+                focusFullId = paramList[0].ToString();
             }
             fillAll();
             SetViewBandColumnVisible();
@@ -182,16 +183,16 @@ namespace Pos_Move_Butsaalt
 
         }
 
-        private void gridView1_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void gcDocuments_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // Only double-clicks on a data row open the editor.
-            if (!PluginInterface._static._MouseCheck(e, ky))
+            if (!PluginInterface._static._MouseCheck(e, gvDocuments))
             {
                 return;
             }
             editMethod();
         }
-        private void gridView1_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
+        private void gvDocuments_FocusedRowChanged(object sender, DevExpress.XtraGrid.Views.Base.FocusedRowChangedEventArgs e)
         {
             if (isLoading)
             {
@@ -213,7 +214,7 @@ namespace Pos_Move_Butsaalt
             manage.ShowDialog();
             if (manage.IsDBChanged)
             {
-                ih = manage.full_id;
+                focusFullId = manage.full_id;
                 IsDBChanged = true;
                 fillAll();
             }
@@ -228,7 +229,7 @@ namespace Pos_Move_Butsaalt
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
@@ -239,25 +240,25 @@ namespace Pos_Move_Butsaalt
             try
             {
                 // If the creator cannot be read, the current user is treated as the creator.
-                CreatedUserID = Convert.ToInt32(ky.GetFocusedDataRow()["CreatedUserID"]);
+                CreatedUserID = Convert.ToInt32(gvDocuments.GetFocusedDataRow()["CreatedUserID"]);
             }
             catch
             {
                 CreatedUserID = UserID;
             }
 
-            bool is_created_panl = false;
+            bool is_posted = false;
             // A posted document opens in Manage with editing, deleting and isBatlah all switched
             // off.
-            if (ky.GetFocusedDataRow()["Posting_date"].ToString().Length > 0) { is_created_panl = true; }
+            if (gvDocuments.GetFocusedDataRow()["Posting_date"].ToString().Length > 0) { is_posted = true; }
 
             Manage manage = new Manage
             {
                 full_id = full_id,
                 Conn = this.Conn,
-                isBatlah = this.isBatlah && !is_created_panl,
-                isEditable = this.isEditable && !is_created_panl,
-                isDeletable = this.isEditable && !is_created_panl,
+                isBatlah = this.isBatlah && !is_posted,
+                isEditable = this.isEditable && !is_posted,
+                isDeletable = this.isEditable && !is_posted,
                 is_can_see_cost = this.is_can_see_cost,
                 is_can_repair_others = this.is_can_repair_others,
                 CreatedUserID = CreatedUserID
@@ -275,7 +276,7 @@ namespace Pos_Move_Butsaalt
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
@@ -287,7 +288,7 @@ namespace Pos_Move_Butsaalt
             {
                 // If the creator cannot be read, the current user is treated as the owner, which
                 // passes the check below.
-                CreatedUserID = Convert.ToInt32(ky.GetFocusedDataRow()["CreatedUserID"]);
+                CreatedUserID = Convert.ToInt32(gvDocuments.GetFocusedDataRow()["CreatedUserID"]);
             }
             catch
             {
@@ -340,20 +341,20 @@ namespace Pos_Move_Butsaalt
             IsDBChanged = true;
             fillAll();
         }
-        private void refreshClick(object sender, EventArgs e)
+        private void editClick(object sender, EventArgs e)
         {
-            editClick((object)null, (DevExpress.XtraBars.ItemClickEventArgs)null);
+            editClick(null, (DevExpress.XtraBars.ItemClickEventArgs)null);
         }
         private void deleteClick(object sender, EventArgs e)
         {
-            deleteClick((object)null, (DevExpress.XtraBars.ItemClickEventArgs)null);
+            deleteClick(null, (DevExpress.XtraBars.ItemClickEventArgs)null);
         }
         private void printClick(object sender, EventArgs e)
         {
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
@@ -370,7 +371,7 @@ namespace Pos_Move_Butsaalt
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
@@ -378,7 +379,7 @@ namespace Pos_Move_Butsaalt
             }
 
             // A cash slip needs a tonnage value on the row.
-            if (NULL.Contains(ky.GetFocusedDataRow()["Client_tonnage"]) || ky.GetFocusedDataRow()["Client_tonnage"].ToString() == string.Empty)
+            if (NULL.Contains(gvDocuments.GetFocusedDataRow()["Client_tonnage"]) || gvDocuments.GetFocusedDataRow()["Client_tonnage"].ToString() == string.Empty)
             {
                 MessageBox.Show(StringTable.bt(-692824989));
                 return;
@@ -395,7 +396,7 @@ namespace Pos_Move_Butsaalt
 
             System.Data.DataRow directRow = dataSet.Tables["direction"].Rows[0];
             // Only documents whose tonnage type is "кг" can print a cash slip, the opposite of the
-            // rule that disables iw and kb.
+            // rule that disables btnDelete and btnCancelOrdered.
             if (directRow["client_tonnage_type"].ToString() != "кг")
             {
                 MessageBox.Show(StringTable.bt(-692823436));
@@ -493,7 +494,7 @@ namespace Pos_Move_Butsaalt
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
@@ -513,14 +514,14 @@ namespace Pos_Move_Butsaalt
             string full_id = string.Empty;
             try
             {
-                full_id = ky.GetFocusedDataRow()["full_id"].ToString();
+                full_id = gvDocuments.GetFocusedDataRow()["full_id"].ToString();
             }
             catch
             {
                 return;
             }
             System.Data.DataRow Row;
-            Row = ky.GetFocusedDataRow();
+            Row = gvDocuments.GetFocusedDataRow();
             // Cancelling needs a positive ordered sum on the row.
             if (NULL.Contains(Row["orderedSum"]) || Convert.ToDecimal(Row["orderedSum"]) <= 0)
             {
@@ -601,57 +602,58 @@ namespace Pos_Move_Butsaalt
         }
         private void Date_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // This lookup uses the second date range (ji, jk), not the main one.
-            DBRes.AddParam(new SqlParameter("@fromdate", System.Data.SqlDbType.DateTime)).Value = ji.EditValue;
-            DBRes.AddParam(new SqlParameter("@todate", System.Data.SqlDbType.DateTime)).Value = jk.EditValue;
+            // This lookup uses the second date range (txtUnorderedFromDate, txtUnorderedToDate), not
+            // the main one.
+            DBRes.AddParam(new SqlParameter("@fromdate", System.Data.SqlDbType.DateTime)).Value = txtUnorderedFromDate.EditValue;
+            DBRes.AddParam(new SqlParameter("@todate", System.Data.SqlDbType.DateTime)).Value = txtUnorderedToDate.EditValue;
             DBRes.AddParam(new SqlParameter(StringTable.bt(-692846517), System.Data.SqlDbType.Int)).Value = UserID;
-            DBRes.Fill(dataSet, "sel_unorderedTonn", id);
-            ke.DataSource = dataSet.Tables[id];
+            DBRes.Fill(dataSet, "sel_unorderedTonn", unorderedTable);
+            gcUnordered.DataSource = dataSet.Tables[unorderedTable];
         }
         private void btn_Export2Excel_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            ToExcel(StringTable.bt(-692818639), jy);
+            ToExcel(StringTable.bt(-692818639), gcDocuments);
         }
         private void Export2ExcelClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            ToExcel(StringTable.bt(-692818729), ke);
+            ToExcel(StringTable.bt(-692818729), gcUnordered);
         }
         /// <summary>
-        /// Runs on the UI timer and only acts once LoadMainData has set ig, so the grid is bound on
-        /// the UI thread after the background load finishes. Stopping nr here makes each fillAll
-        /// produce exactly one rebind.
+        /// Runs on the UI timer and only acts once LoadMainData has set isMainDataLoaded, so the grid
+        /// is bound on the UI thread after the background load finishes. Stopping loadTimer here
+        /// makes each fillAll produce exactly one rebind.
         /// </summary>
-        private void tim2_Tick(object sender, EventArgs e)
+        private void loadTimer_Tick(object sender, EventArgs e)
         {
-            if (ig)
+            if (isMainDataLoaded)
             {
-                jy.DataSource = dataSet.Tables[ib];
-                // ih holds the full_id of a document that should get focus, such as one just
-                // created or one passed in by the caller. It is cleared after use so later reloads
-                // fall back to the saved position.
-                if (ih != string.Empty)
+                gcDocuments.DataSource = dataSet.Tables[documentsTable];
+                // focusFullId holds the full_id of a document that should get focus, such as one
+                // just created or one passed in by the caller. It is cleared after use so later
+                // reloads fall back to the saved position.
+                if (focusFullId != string.Empty)
                 {
-                    SetFocusNewRow_OnGrid(ky, dataSet.Tables[ib], ih, "full_id", true);
-                    ih = string.Empty;
+                    SetFocusNewRow_OnGrid(gvDocuments, dataSet.Tables[documentsTable], focusFullId, "full_id", true);
+                    focusFullId = string.Empty;
                 }
-                else if (ky.RowCount > 0)
+                else if (gvDocuments.RowCount > 0)
                 {
                     // Restore the saved position, clamped to the last row. For example, a saved
                     // handle of 7 with 5 rows focuses handle 4.
-                    if (ky.RowCount > ie)
+                    if (gvDocuments.RowCount > savedRowHandle)
                     {
-                        ky.FocusedRowHandle = ie;
+                        gvDocuments.FocusedRowHandle = savedRowHandle;
                     }
                     else
                     {
-                        ky.FocusedRowHandle = ky.RowCount - 1;
+                        gvDocuments.FocusedRowHandle = gvDocuments.RowCount - 1;
                     }                    
                 }
                 // Refresh the detail grid and the buttons here because focus was set in code while
                 // the data was being replaced.
                 FillGrid2();
                 FillButtonStatus();
-                nr.Stop();
+                loadTimer.Stop();
             }
         }
 
@@ -660,52 +662,52 @@ namespace Pos_Move_Butsaalt
         void SetViewBandColumnVisible()
         {
             // Хуучин колон band-уудыг харахгүй болгоно
-            for (int i = 0; i < jp.Columns.Count; i++)
+            for (int i = 0; i < gvLines.Columns.Count; i++)
             {
                 // Length greater than 9 skips a column named exactly "colEwsPri". All numbered
                 // price columns start hidden.
-                if (jp.Columns[i].FieldName.Length > 9 && jp.Columns[i].FieldName.Substring(0, 9) == "colEwsPri")
+                if (gvLines.Columns[i].FieldName.Length > 9 && gvLines.Columns[i].FieldName.Substring(0, 9) == "colEwsPri")
                 {
-                    jp.Columns[i].Visible = false;
+                    gvLines.Columns[i].Visible = false;
                 }
             }
 
-            for (int i = 0; i < mk.Columns.Count; i++)
+            for (int i = 0; i < gvUnordered.Columns.Count; i++)
             {
-                if (mk.Columns[i].FieldName.Length > 9 && mk.Columns[i].FieldName.Substring(0, 9) == "colEwsPri")
+                if (gvUnordered.Columns[i].FieldName.Length > 9 && gvUnordered.Columns[i].FieldName.Substring(0, 9) == "colEwsPri")
                 {
-                    mk.Columns[i].Visible = false;
+                    gvUnordered.Columns[i].Visible = false;
                 }
             }
 
             // Одоо байгаа колон band-уудыг, 
-            // 4.1.1. Анхны колонуудыг идэвхитэй болгож
+            // Анхны колонуудыг идэвхитэй болгож
             DBRes.Fill(dataSet, "sel_ewsPri", "ewsPri4");
             // With no price rows the related items are hidden as well.
             if (dataSet.Tables["ewsPri4"].Rows.Count == 0)
             {
-                oe.Visible = false;
-                os.Visible = false;
+                bandLinePrices.Visible = false;
+                bandUnorderedPrices.Visible = false;
             }
             // The n-th row from sel_ewsPri names column colEwsPri n in both views, so columns
             // colEwsPri1 up to the row count must exist.
             for (int i = 0; i < dataSet.Tables["ewsPri4"].Rows.Count; i++)
             {
-                jp.Columns["colEwsPri" + (i + 1).ToString()].Caption = dataSet.Tables["ewsPri4"].Rows[i]["EwsPriName"].ToString();
-                jp.Columns["colEwsPri" + (i + 1).ToString()].VisibleIndex = i;
+                gvLines.Columns["colEwsPri" + (i + 1).ToString()].Caption = dataSet.Tables["ewsPri4"].Rows[i]["EwsPriName"].ToString();
+                gvLines.Columns["colEwsPri" + (i + 1).ToString()].VisibleIndex = i;
 
-                mk.Columns["colEwsPri" + (i + 1).ToString()].Caption = dataSet.Tables["ewsPri4"].Rows[i]["EwsPriName"].ToString();
-                mk.Columns["colEwsPri" + (i + 1).ToString()].VisibleIndex = i;
+                gvUnordered.Columns["colEwsPri" + (i + 1).ToString()].Caption = dataSet.Tables["ewsPri4"].Rows[i]["EwsPriName"].ToString();
+                gvUnordered.Columns["colEwsPri" + (i + 1).ToString()].VisibleIndex = i;
             }
         }
         #endregion
 
         protected override void Dispose(bool disposing)
         {
-            // ii is released together with the form's components.
-            if (disposing && ii != null)
+            // The designer's container releases the form's components.
+            if (disposing && components != null)
             {
-                ii.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -18,14 +18,14 @@ using static Session;
 
 public class PMainTests
 {
-    internal static GridView List(Session s) { return Get<GridView>(s.Main, "ky"); }
+    internal static GridView List(Session s) { return Get<GridView>(s.Main, "gvDocuments"); }
     internal static void Focus(Session s, string full_id)
     {
-        GridView ky = List(s);
-        ky.FocusedRowHandle = Enumerable.Range(0, ky.RowCount).First(h => ky.GetDataRow(h)["full_id"].ToString() == full_id);
+        GridView gvDocuments = List(s);
+        gvDocuments.FocusedRowHandle = Enumerable.Range(0, gvDocuments.RowCount).First(h => gvDocuments.GetDataRow(h)["full_id"].ToString() == full_id);
         s.Settle();
     }
-    static string[] Ids(Session s) { GridView ky = List(s); return Enumerable.Range(0, ky.RowCount).Select(h => ky.GetDataRow(h)["full_id"].ToString()).ToArray(); }
+    static string[] Ids(Session s) { GridView gvDocuments = List(s); return Enumerable.Range(0, gvDocuments.RowCount).Select(h => gvDocuments.GetDataRow(h)["full_id"].ToString()).ToArray(); }
     static void Press(Session s, string button) { Get<SimpleButton>(s.Main, button).PerformClick(); s.Settle(); }
 
     [Fact]
@@ -35,25 +35,25 @@ public class PMainTests
         {
             s.Exec("DELETE FROM EwsPri WHERE EwsPri_id = 3");
             s.Show();
-            DateTime from = Convert.ToDateTime(Get<BarEditItem>(s.Main, "iy").EditValue), to = Convert.ToDateTime(Get<BarEditItem>(s.Main, "ja").EditValue);
+            DateTime from = Convert.ToDateTime(Get<BarEditItem>(s.Main, "txtFromDate").EditValue), to = Convert.ToDateTime(Get<BarEditItem>(s.Main, "txtToDate").EditValue);
             Assert.Equal(to.AddMonths(-1), from);
             Assert.Equal(new[] { "1", "2", "3" }, Ids(s));
-            BandedGridView jp = Get<BandedGridView>(s.Main, "jp");
-            Assert.Equal(2, jp.RowCount);
-            Assert.Equal("Бөөний үнэ", jp.Columns["colEwsPri1"].Caption);
-            Assert.True(jp.Columns["colEwsPri2"].Visible);
-            Assert.False(jp.Columns["colEwsPri3"].Visible || Get<BandedGridView>(s.Main, "mk").Columns["colEwsPri3"].Visible);
-            Assert.True(Get<GridBand>(s.Main, "oe").Visible);
-            Assert.True(Get<Bar>(s.Main, "lz").Visible);
+            BandedGridView gvLines = Get<BandedGridView>(s.Main, "gvLines");
+            Assert.Equal(2, gvLines.RowCount);
+            Assert.Equal("Бөөний үнэ", gvLines.Columns["colEwsPri1"].Caption);
+            Assert.True(gvLines.Columns["colEwsPri2"].Visible);
+            Assert.False(gvLines.Columns["colEwsPri3"].Visible || Get<BandedGridView>(s.Main, "gvUnordered").Columns["colEwsPri3"].Visible);
+            Assert.True(Get<GridBand>(s.Main, "bandLinePrices").Visible);
+            Assert.True(Get<Bar>(s.Main, "unorderedBar").Visible);
             // Posted: create, delete and cancel-ordered are off.
-            Assert.False(Get<BarItem>(s.Main, "iu").Enabled || Get<BarItem>(s.Main, "iw").Enabled || Get<SimpleButton>(s.Main, "kb").Enabled);
-            Assert.True(Get<BarItem>(s.Main, "iv").Enabled && Get<SimpleButton>(s.Main, "ka").Enabled);
+            Assert.False(Get<BarItem>(s.Main, "btnCreate").Enabled || Get<BarItem>(s.Main, "btnDelete").Enabled || Get<SimpleButton>(s.Main, "btnCancelOrdered").Enabled);
+            Assert.True(Get<BarItem>(s.Main, "btnEdit").Enabled && Get<SimpleButton>(s.Main, "btnPrint").Enabled);
             Focus(s, "3");
-            Assert.True(Get<BarItem>(s.Main, "iu").Enabled && Get<BarItem>(s.Main, "iw").Enabled && Get<SimpleButton>(s.Main, "kb").Enabled);
-            Assert.Equal(2, jp.RowCount);
+            Assert.True(Get<BarItem>(s.Main, "btnCreate").Enabled && Get<BarItem>(s.Main, "btnDelete").Enabled && Get<SimpleButton>(s.Main, "btnCancelOrdered").Enabled);
+            Assert.Equal(2, gvLines.RowCount);
             // Another user's "кг" document: not allowed, and кг never gets delete or cancel.
             Focus(s, "2");
-            Assert.False(Get<BarItem>(s.Main, "iw").Enabled || Get<SimpleButton>(s.Main, "kb").Enabled);
+            Assert.False(Get<BarItem>(s.Main, "btnDelete").Enabled || Get<SimpleButton>(s.Main, "btnCancelOrdered").Enabled);
         }
     }
 
@@ -65,11 +65,11 @@ public class PMainTests
             s.Exec("DELETE FROM EwsPri");
             s.Show();
             Assert.False(List(s).Columns["cost"].Visible);
-            Assert.False(Get<GridColumn>(s.Main, "op").Visible || Get<GridColumn>(s.Main, "ob").Visible || Get<SimpleButton>(s.Main, "kq").Enabled);
-            Assert.False(Get<SimpleButton>(s.Main, "kw").Visible || Get<Bar>(s.Main, "lz").Visible);
-            Assert.False(Get<GridBand>(s.Main, "oe").Visible || Get<GridBand>(s.Main, "os").Visible);
+            Assert.False(Get<GridColumn>(s.Main, "colLineCost").Visible || Get<GridColumn>(s.Main, "colUnorderedCost").Visible || Get<SimpleButton>(s.Main, "btnCashSlip").Enabled);
+            Assert.False(Get<SimpleButton>(s.Main, "btnOccupation").Visible || Get<Bar>(s.Main, "unorderedBar").Visible);
+            Assert.False(Get<GridBand>(s.Main, "bandLinePrices").Visible || Get<GridBand>(s.Main, "bandUnorderedPrices").Visible);
             Focus(s, "3");
-            Assert.False(Get<BarItem>(s.Main, "iu").Enabled || Get<BarItem>(s.Main, "iw").Enabled);
+            Assert.False(Get<BarItem>(s.Main, "btnCreate").Enabled || Get<BarItem>(s.Main, "btnDelete").Enabled);
         }
     }
 
@@ -81,11 +81,11 @@ public class PMainTests
             DateTimePicker from = (DateTimePicker)All(s.Main).OfType<ToolStrip>().First(t => t.Name == "Main menu").Items.OfType<ToolStripControlHost>().First().Control;
             from.Focus();
             from.Value = DateTime.Today.AddDays(-15);
-            Get<GridControl>(s.Main, "jy").Focus();
+            Get<GridControl>(s.Main, "gcDocuments").Focus();
             s.Settle();
             Assert.Equal(new[] { "2", "3" }, Ids(s));
             // Only the user's own documents.
-            ClickItem(s.Main, "kf");
+            ClickItem(s.Main, "chkOwnOnly");
             s.Settle();
             Assert.Equal(new[] { "3" }, Ids(s));
         }
@@ -103,11 +103,11 @@ public class PMainTests
                 Click(m, "Дуут тооцоо");
                 Click(m, "Хадгалах");
             });
-            ClickItem(s.Main, "iu");
+            ClickItem(s.Main, "btnCreate");
             s.Settle();
             Assert.Equal(4, List(s).RowCount);
             Assert.Equal("4", List(s).GetFocusedDataRow()["full_id"].ToString());
-            Assert.Equal(1, Get<BandedGridView>(s.Main, "jp").RowCount);
+            Assert.Equal(1, Get<BandedGridView>(s.Main, "gvLines").RowCount);
         }
     }
 
@@ -118,7 +118,7 @@ public class PMainTests
         {
             Manage seen = null;
             s.When<Manage>(m => { seen = m; m.Close(); });
-            ClickItem(s.Main, "iv");
+            ClickItem(s.Main, "btnEdit");
             Assert.Equal("1", seen.full_id);
             Assert.False(seen.isEditable || seen.isDeletable || seen.isBatlah);
             Focus(s, "3");
@@ -126,10 +126,10 @@ public class PMainTests
             Get<ToolStripMenuItem>(s.Main, "editMenuItem").PerformClick();
             Assert.Equal("3", seen.full_id);
             Assert.True(seen.isEditable);
-            GridView ky = List(s);
-            Rectangle cell = All(ky.GridControl).OfType<DataGridView>().First().GetCellDisplayRectangle(0, 0, false);
+            GridView gvDocuments = List(s);
+            Rectangle cell = All(gvDocuments.GridControl).OfType<DataGridView>().First().GetCellDisplayRectangle(0, 0, false);
             s.When<Manage>(m => { seen = m; m.Close(); });
-            Call(s.Main, "gridView1_MouseDoubleClick", ky, new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
+            Call(s.Main, "gcDocuments_MouseDoubleClick", gvDocuments, new MouseEventArgs(MouseButtons.Left, 2, cell.X + 5, cell.Y + 5, 0));
             s.Settle();
             Assert.Equal("3", seen.full_id);
         }
@@ -145,11 +145,11 @@ public class PMainTests
             Assert.Equal("s692824385", s.Messages.Last());
             Focus(s, "3");
             s.Exec("INSERT INTO journal (full_id, is_adjustment) VALUES ('3', 0)");
-            ClickItem(s.Main, "iw");
+            ClickItem(s.Main, "btnDelete");
             Assert.Equal("s692824602", s.Messages.Last());
             s.Exec("DELETE FROM journal WHERE full_id = '3'");
             s.Reply("No");
-            ClickItem(s.Main, "iw");
+            ClickItem(s.Main, "btnDelete");
             s.Settle();
             Assert.Equal("s692829298", s.Messages.Last());
             Assert.Equal(3, List(s).RowCount);
@@ -171,7 +171,7 @@ public class PMainTests
             Focus(s, "3");
             s.Exec("DROP TABLE direction_cash");
             s.Reply("Yes");
-            ClickItem(s.Main, "iw");
+            ClickItem(s.Main, "btnDelete");
             s.Settle();
             Assert.StartsWith("s692824920", s.Messages.Last());
             Assert.Equal(3, List(s).RowCount);
@@ -185,7 +185,7 @@ public class PMainTests
         {
             Focus(s, "3");
             s.When(f => true, f => f.Close());
-            Press(s, "ka");
+            Press(s, "btnPrint");
             Assert.Equal("3", ((repBarimtByFull)FormPlugin.LastPrintDocument).full_id);
         }
     }
@@ -196,11 +196,11 @@ public class PMainTests
         using (Session s = new Session().Show())
         {
             Focus(s, "3");
-            Press(s, "kq");
+            Press(s, "btnCashSlip");
             Assert.Equal("s692823436", s.Messages.Last());
             Focus(s, "2");
             s.When(f => true, f => f.Close());
-            Press(s, "kq");
+            Press(s, "btnCashSlip");
             repCashOrlogo76 slip = Assert.IsType<repCashOrlogo76>(FormPlugin.LastPrintDocument);
             Assert.Equal(5000m, slip.PrintAmount);
             Assert.Equal(201, slip.line_id);
@@ -215,15 +215,15 @@ public class PMainTests
             s.Exec("UPDATE direction_cash SET amount_noat = 500, sum_amount_sale = NULL WHERE full_id = '2'");
             Focus(s, "2");
             s.When(f => true, f => f.Close());
-            Press(s, "kq");
+            Press(s, "btnCashSlip");
             Assert.Equal(500m, Assert.IsType<repCashZarlaga56>(FormPlugin.LastPrintDocument).PrintAmount);
             s.Exec("DELETE FROM direction_cash WHERE full_id = '2'");
-            Press(s, "kq");
+            Press(s, "btnCashSlip");
             Assert.Equal("s692823305", s.Messages.Last());
             s.Exec("UPDATE th_Move_Butsaalt_Portal_u_RenvoVik SET Client_tonnage = NULL WHERE th_Move_Butsaalt_id = 2");
-            ClickItem(s.Main, "kf"); ClickItem(s.Main, "kf");
+            ClickItem(s.Main, "chkOwnOnly"); ClickItem(s.Main, "chkOwnOnly");
             Focus(s, "2");
-            Press(s, "kq");
+            Press(s, "btnCashSlip");
             Assert.Equal("s692824989", s.Messages.Last());
         }
     }
@@ -236,7 +236,7 @@ public class PMainTests
             object[] given = null;
             FormPlugin.ModuleAnswerForTests = (name, p) => { Assert.Equal("Pos_OrguulehEsehJAgsaaltOD", name); given = p; return null; };
             Focus(s, "3");
-            Press(s, "kw");
+            Press(s, "btnOccupation");
             Assert.Equal(new object[] { "3", 1 }, given);
             Assert.Equal("Мэдээлэл олдсонгүй", s.Messages.Last());
         }
@@ -249,14 +249,14 @@ public class PMainTests
         {
             Focus(s, "3");
             s.When<FChooseAccount>(f => Click(f, "Болих"));
-            Press(s, "kb");
+            Press(s, "btnCancelOrdered");
             Assert.Equal(33000m, List(s).GetFocusedDataRow()["orderedSum"]);
             s.When<FChooseAccount>(f => Click(f, "Буцаалт хийх"));
-            Press(s, "kb");
+            Press(s, "btnCancelOrdered");
             Assert.Equal("3", List(s).GetFocusedDataRow()["full_id"].ToString());
             Assert.Equal(0m, List(s).GetFocusedDataRow()["orderedSum"]);
             Assert.Equal(33000m, Convert.ToDecimal(s.Scalar("SELECT amount FROM direction_cancel WHERE full_id = '3'")));
-            Press(s, "kb");
+            Press(s, "btnCancelOrdered");
             Assert.Equal("s692823863", s.Messages.Last());
         }
     }
@@ -268,11 +268,11 @@ public class PMainTests
         {
             FormPlugin.ExportFolder = Path.Combine(Path.GetTempPath(), "export" + Guid.NewGuid().ToString("N"));
             ClickItem(s.Main, "btnSearch");
-            BandedGridView mk = Get<BandedGridView>(s.Main, "mk");
-            Assert.Equal(new[] { "1", "1" }, Enumerable.Range(0, mk.RowCount).Select(h => mk.GetDataRow(h)["full_id"].ToString()));
-            Get<BarEditItem>(s.Main, "ji").EditValue = DateTime.Today.AddDays(-15);
+            BandedGridView gvUnordered = Get<BandedGridView>(s.Main, "gvUnordered");
+            Assert.Equal(new[] { "1", "1" }, Enumerable.Range(0, gvUnordered.RowCount).Select(h => gvUnordered.GetDataRow(h)["full_id"].ToString()));
+            Get<BarEditItem>(s.Main, "txtUnorderedFromDate").EditValue = DateTime.Today.AddDays(-15);
             ClickItem(s.Main, "btnSearch");
-            Assert.Equal(0, mk.RowCount);
+            Assert.Equal(0, gvUnordered.RowCount);
             ClickItem(s.Main, "btnExportUnordered");
             ClickItem(s.Main, "btnExport");
             s.Settle();

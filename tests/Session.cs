@@ -58,7 +58,7 @@ public sealed class Session : IDisposable
     public Session Show()
     {
         Main.Show();
-        Until(() => Get<DevExpress.XtraGrid.GridControl>(Main, "jy").DataSource != null && !Get<System.Windows.Forms.Timer>(Main, "nr").Enabled);
+        Until(() => Get<DevExpress.XtraGrid.GridControl>(Main, "gcDocuments").DataSource != null && !Get<System.Windows.Forms.Timer>(Main, "loadTimer").Enabled);
         return this;
     }
 
@@ -115,7 +115,7 @@ public sealed class Session : IDisposable
 
     public void Settle()
     {
-        for (int i = 0; i < 20 || Get<System.Windows.Forms.Timer>(Main, "nr").Enabled || steps.Count > 0; i++)
+        for (int i = 0; i < 20 || Get<System.Windows.Forms.Timer>(Main, "loadTimer").Enabled || steps.Count > 0; i++)
         {
             if (i > 1500) throw new TimeoutException("steps left: " + steps.Count);
             Application.DoEvents(); Thread.Sleep(10);
