@@ -340,9 +340,7 @@ namespace Pos_Move_Butsaalt
                         PluginInterface.FormPlugin.DBRes.Fill(dataSet, "sp_SelectButsaalt1DateTime_Portal_u_RenvoVik", "LastDate");
                         if (dataSet.Tables["LastDate"].Rows.Count > 0 && !NULL.Contains(dataSet.Tables["LastDate"].Rows[0][0]))
                         {
-                            DateTime d2;
-                            d2 = Convert.ToDateTime(dataSet.Tables["LastDate"].Rows[0][0]);
-                            deDate.EditValue = d2.AddMinutes(1d);
+                            deDate.EditValue = Convert.ToDateTime(dataSet.Tables["LastDate"].Rows[0][0]).AddMinutes(1d);
                         }
                     }
                 }
@@ -624,9 +622,7 @@ namespace Pos_Move_Butsaalt
                     }
                     else
                     {
-                        string s1 = "Та баталж байна уу?";
-
-                        if (MessageBox.Show(s1, "Асуулт", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                        if (MessageBox.Show("Та баталж байна уу?", "Асуулт", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                         {
                             confirm = true;
                         }
@@ -672,9 +668,6 @@ namespace Pos_Move_Butsaalt
 
                 foreach (DataRow r in dataSet.Tables[tMainTable].Rows)
                 {
-                    decimal results;
-                    results = 0;
-
                     decimal lineRate = 0;
                     decimal lineAmount = 0;
 
@@ -688,9 +681,7 @@ namespace Pos_Move_Butsaalt
                     // the receipt's CashAmount once both are rounded to 2 places, the VAT return
                     // is refused. For example, lines giving 9,999.994 against a cash amount of
                     // 10,000 round to 9,999.99 < 10,000.00, which blocks the return.
-                    results = lineRate * lineAmount;
-
-                    total = total + results;
+                    total = total + lineRate * lineAmount;
                 }
 
                 decimal cashAmount;
@@ -706,8 +697,7 @@ namespace Pos_Move_Butsaalt
                 }
             }
 
-            string s1 = "Та НӨАТ-ын баримтыг буцаахдаа итгэлтэй байна уу?";
-            if (MessageBox.Show(s1, "Асуулт", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+            if (MessageBox.Show("Та НӨАТ-ын баримтыг буцаахдаа итгэлтэй байна уу?", "Асуулт", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
                 EBarimt_Staffs.VAT_Common_Output vco = Actions.ReturnBill(billNumber, Conn, null, "Плагин нөгөөд өгч байгаа утга");
 
@@ -794,7 +784,7 @@ namespace Pos_Move_Butsaalt
 
         #endregion
 
-        private bool ValidateInput() // make checking data here
+        private bool ValidateInput()
         {
             string msg = String.Empty;
 
