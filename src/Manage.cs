@@ -970,7 +970,6 @@ namespace Pos_Move_Butsaalt
             sqlc_trans.Transaction = trans;
 
             sqlc_trans.CommandText = "delete from " + tMainTable + "_Portal_u_1_u_RenvoVik where " + tMainTable + "_id is null and CreatedUserID=@cPerson_id";
-            sqlc_trans.Parameters.Add("@th_id", SqlDbType.NVarChar, 200).Value = full_id;
 
             sqlc_trans.Parameters.Add("@cPerson_id", SqlDbType.Int).Value = UserID;
 
